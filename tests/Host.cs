@@ -41,12 +41,37 @@ namespace Tests
             try
             {
                 adDomain.SetData("folder", sFolder);
+                adDomain.DoCallBack(KeepProgramConfiguration);
                 adDomain.DoCallBack(aScenario);
             }
             finally
             {
                 AppDomain.Unload(adDomain);
             }
+        }
+
+        private static bool mbConfigurationKept;
+
+        /// <summary>
+        /// In an application domain other than the first, Mono's web-service client starts
+        /// ASP.NET's runtime, which puts the web configuration system in place of the program's
+        /// configuration file, so appSettings would read empty. The runtime is started at once
+        /// and the program's configuration put back, as a program's own first domain has it.
+        /// </summary>
+        public static void KeepProgramConfiguration()
+        {
+            if (mbConfigurationKept)
+            {
+                return;
+            }
+            mbConfigurationKept = true;
+            FieldInfo fiManager = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+            FieldInfo fiSettings = typeof(System.Configuration.ConfigurationSettings).GetField("config", BindingFlags.Static | BindingFlags.NonPublic);
+            object oManager = fiManager.GetValue(null);
+            object oSettings = fiSettings.GetValue(null);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(System.Web.HttpRuntime).TypeHandle);
+            fiManager.SetValue(null, oManager);
+            fiSettings.SetValue(null, oSettings);
         }
 
         /// <summary>The folder of the program that the current scenario runs.</summary>
