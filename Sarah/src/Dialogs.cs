@@ -1,10 +1,21 @@
+using System.IO;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 
 namespace Sarah
 {
-    /// <summary>The size of a dialog from its caller's, with the borders Bubo's windows use.</summary>
+    /// <summary>What the dialogs share: their size from the caller's, and their working copies.</summary>
     internal static class Dialogs
     {
+        /// <summary>A deep copy through the XML the data files are kept in.</summary>
+        internal static T Clone<T>(T tValue)
+        {
+            XmlSerializer xsSerializer = new XmlSerializer(typeof(T));
+            StringWriter swWriter = new StringWriter();
+            xsSerializer.Serialize(swWriter, tValue);
+            return (T)xsSerializer.Deserialize(new StringReader(swWriter.ToString()));
+        }
+
         private static int Border(double dMultiplier)
         {
             return (int)(dMultiplier * 30);
