@@ -19,7 +19,7 @@ namespace Bubo
         private Players mcPlayers; // Players collection
         private Circuit mcCircuit; // Circuit
         private MailManager mcMail; // Mail manager
-        private string msTelegramUrl = "https://api.telegram.org/bot{0}/sendMessage?chat_id={1}&text={2}";
+        private string msTelegramUrl = System.Configuration.ConfigurationManager.AppSettings["TelegramUrl"] ?? "https://api.telegram.org/bot{0}/sendMessage?chat_id={1}&text={2}";
         private string msTelgramApiToken = "YOUR_TELEGRAM_BOT_TOKEN";
         private string msTelegramChanel = "@example_channel";
         private bool mLock; // To check the Lock input of font and font size
