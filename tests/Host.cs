@@ -42,11 +42,44 @@ namespace Tests
             {
                 adDomain.SetData("folder", sFolder);
                 adDomain.DoCallBack(KeepProgramConfiguration);
-                adDomain.DoCallBack(aScenario);
+                adDomain.SetData("scenario", aScenario);
+                adDomain.DoCallBack(RunScenario);
+                string sFailure = (string)adDomain.GetData("failure");
+                if (sFailure != null)
+                {
+                    throw new Xunit.Sdk.XunitException(sFailure);
+                }
             }
             finally
             {
-                AppDomain.Unload(adDomain);
+                // A scenario that failed may leave a dialog open, whose thread keeps the domain
+                // from unloading: the test's failure is reported all the same.
+                var tUnload = new Thread(() =>
+                {
+                    try
+                    {
+                        AppDomain.Unload(adDomain);
+                    }
+                    catch (CannotUnloadAppDomainException)
+                    {
+                    }
+                });
+                tUnload.IsBackground = true;
+                tUnload.Start();
+                tUnload.Join(10000);
+            }
+        }
+
+        /// <summary>The test's failure is handed back as text: xunit's exceptions do not cross domains.</summary>
+        private static void RunScenario()
+        {
+            try
+            {
+                ((CrossAppDomainDelegate)AppDomain.CurrentDomain.GetData("scenario"))();
+            }
+            catch (Exception ex)
+            {
+                AppDomain.CurrentDomain.SetData("failure", ex.ToString());
             }
         }
 

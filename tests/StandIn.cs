@@ -51,6 +51,18 @@ namespace Tests
             throw new TimeoutException("the stand-in did not start");
         }
 
+        /// <summary>
+        /// Moves the served circuit to the season Bubo starts on, so that it is the circuit
+        /// shown whatever the date of the run.
+        /// </summary>
+        public void MoveCircuitToSeason()
+        {
+            string sFile = Path.Combine(sData, "files", "King.2027.xml");
+            string sCircuit = File.ReadAllText(sFile).Replace("<iYear>2027</iYear>", "<iYear>" + BuboRun.Season + "</iYear>").Replace("<iStartYear>2026</iStartYear>", "<iStartYear>" + (BuboRun.Season - 1) + "</iStartYear>");
+            File.Delete(sFile);
+            File.WriteAllText(Path.Combine(sData, "files", "King." + BuboRun.Season + ".xml"), sCircuit);
+        }
+
         /// <summary>What the stand-in printed.</summary>
         public string Output { get; private set; } = string.Empty;
 
