@@ -186,8 +186,12 @@ namespace Tests
         /// <summary>Closes the main window as the user does, and waits for the program to end.</summary>
         public void Quit()
         {
+            WaitFor(() => !Application.OpenForms.Cast<Form>().ToArray().Any(f => f != fMain && f.Visible), "a dialog is still open");
+            // A dialog that is gone may still be returning from its modal loop, which would take
+            // the main window's quit message for its own.
+            Thread.Sleep(500);
             fMain.Invoke((Action)(() => fMain.Close()));
-            Assert.True(mtLoop.Join(10000), "Bubo did not close");
+            Assert.True(mtLoop.Join(10000), "Bubo did not close: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " " + f.Text + " " + f.Visible)));
         }
     }
 }

@@ -156,5 +156,232 @@ namespace Tests
                 brBubo.Quit();
             });
         }
+
+        /// <summary>The stand-in serves the season's circuit and the user is its administrator.</summary>
+        private static StandIn AdminStandIn(Settings cSettings)
+        {
+            var siServer = new StandIn();
+            siServer.MoveCircuitToSeason();
+            BuboRun.WriteSettings(cSettings);
+            return siServer;
+        }
+
+        private static ListViewItem Item(Form fForm, ListView lvList, int iColumn, string sText)
+        {
+            ListViewItem lvFound = null;
+            fForm.Invoke((Action)(() =>
+            {
+                lvFound = lvList.Items.Cast<ListViewItem>().First(lvi => lvi.SubItems[iColumn].Text.Trim() == sText);
+                lvFound.Selected = true;
+            }));
+            return lvFound;
+        }
+
+        /// <summary>Clicks a results row and enters a score in the score window it opens.</summary>
+        private static void EnterScore(Form fResults, ListView lvResults, string sPlayer, decimal dScore, bool bAbsent = false)
+        {
+            Item(fResults, lvResults, 1, sPlayer);
+            BuboRun.Call(fResults, "lvResults_MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0), false);
+            var fScore = BuboRun.Dialog<Bubo.fScore>();
+            fScore.Invoke((Action)(() => Host.Get<NumericUpDown>(fScore, "nudScore").Value = dScore));
+            fScore.Invoke((Action)(() => Host.Click(fScore, bAbsent ? "lAbsentee" : "lOK")));
+            BuboRun.WaitFor(() => !fScore.Visible, "the score window did not close");
+        }
+
+        [Fact]
+        public void B3_AdministratorAddsAndDeletesACircuit()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                using (AdminStandIn(BuboRun.Admin()))
+                {
+                    var brBubo = new BuboRun().Start();
+                    brBubo.ClickLater("tsmiSettingsCircuits");
+                    var fList = BuboRun.Dialog<Bubo.fCircuits>();
+                    brBubo.ClickLater(fList, "bAdd");
+                    var fNew = BuboRun.Dialog<Bubo.fCircuit>();
+                    brBubo.OnUi(fNew, () =>
+                    {
+                        Host.Get<TextBox>(fNew, "tbName").Text = "Estate";
+                        Host.Get<NumericUpDown>(fNew, "nudTotalRounds").Value = 2;
+                        Host.Get<CheckBox>(fNew, "cbSubScore").Checked = true;
+                        Host.Get<TabControl>(fNew, "tcTabber").SelectedIndex = 1;
+                    });
+                    Item(fNew, Host.Get<ListView>(fNew, "lvCircuitGames"), 0, "Scopa");
+                    BuboRun.Call(fNew, "lvCircuitGames_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                    Assert.Equal(2, Host.Get<TreeView>(fNew, "tvCircuit").Nodes[0].Nodes.Count);
+                    brBubo.OnUi(fNew, () => Host.Click(fNew, "bOk"));
+
+                    string sFile = BuboRun.Files("Circuits", "Estate." + (BuboRun.Season + 1) + ".xml");
+                    BuboRun.WaitFor(() => File.Exists(sFile), "the circuit was not saved");
+                    Circuit cEstate = BuboRun.Read<Circuit>(sFile);
+                    Assert.Equal(new[] { "Scopa", "Scopa" }, cEstate.lCircuitGames.Select(cg => cg.sName));
+                    Assert.True(cEstate.bAlsoSubScores);
+                    Assert.Equal("In corso", cEstate.sStatus);
+
+                    var lvCircuits = Host.Get<ListView>(fList, "lvCircuits");
+                    brBubo.OnUi(fList, () => lvCircuits.Items.Cast<ListViewItem>().First(lvi => ((CircuitData)lvi.Tag).GetName() == "Estate").Selected = true);
+                    brBubo.ClickLater(fList, "bDelete");
+                    BuboRun.Answer(DialogResult.Yes);
+                    BuboRun.Answer(DialogResult.Yes);
+                    BuboRun.WaitFor(() => !File.Exists(sFile), "the circuit was not deleted");
+                    Assert.True(File.Exists(sFile + ".bak"));
+                    BuboRun.Close(fList, DialogResult.Cancel);
+                    brBubo.Quit();
+                }
+            });
+        }
+
+        [Fact]
+        public void B5_AdministratorEntersScoresAbsencesAndSavesTheRound()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                using (AdminStandIn(BuboRun.Admin()))
+                {
+                    var brBubo = new BuboRun().Start();
+                    var tsddbResults = brBubo.Get<ToolStripDropDownButton>("tsddbResults");
+                    brBubo.fMain.BeginInvoke((Action)(() => tsddbResults.DropDownItems[2].PerformClick()));
+                    var fResults = BuboRun.Dialog<Bubo.fResults>();
+                    var lvResults = Host.Get<ListView>(fResults, "lvResults");
+                    Assert.Equal(8, Texts(lvResults, 1).Length);
+
+                    EnterScore(fResults, lvResults, "Blu Elena", 7);
+                    EnterScore(fResults, lvResults, "Rossi Anna", 9);
+                    Assert.Equal(new[] { "9", "7" }, Texts(lvResults, 0).Take(2));
+                    EnterScore(fResults, lvResults, "Blu Elena", 7, true);
+                    Assert.Equal(" ", Item(fResults, lvResults, 1, "Blu Elena").SubItems[0].Text);
+
+                    brBubo.ClickLater(fResults, "bSearch");
+                    var fSearch = BuboRun.Dialog<fSearchPlayer>();
+                    brBubo.OnUi(fSearch, () => Host.Get<TextBox>(fSearch, "tbName").Text = "giorgio");
+                    brBubo.OnUi(fSearch, () => Host.Click(fSearch, "bOk"));
+                    BuboRun.WaitFor(() => (bool)fResults.Invoke((Func<bool>)(() => lvResults.SelectedItems.Count == 1 && lvResults.SelectedItems[0].SubItems[1].Text == "Russo Giorgio")), "the player was not found");
+
+                    brBubo.ClickLater(fResults, "bOk");
+                    BuboRun.WaitFor(() => BuboRun.Circuit("King").lCircuitGames[2].lCircuitGameScore.Count == 1, "the round was not saved");
+                    CircuitGameScore cgsSaved = BuboRun.Circuit("King").lCircuitGames[2].lCircuitGameScore[0];
+                    Assert.Equal("Rossi", cgsSaved.sLastName1);
+                    Assert.Equal("9", cgsSaved.sScore);
+                    brBubo.Quit();
+                }
+            });
+        }
+
+        [Fact]
+        public void B5_AdministratorEntersAPairsMatch()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                Settings cSettings = BuboRun.Admin();
+                cSettings.cCircuitsSettings.sLastCircuitName = "Coppie";
+                using (AdminStandIn(cSettings))
+                {
+                    WritePairsCircuit();
+                    var brBubo = new BuboRun().Start();
+                    var tsddbResults = brBubo.Get<ToolStripDropDownButton>("tsddbResults");
+                    brBubo.fMain.BeginInvoke((Action)(() => tsddbResults.DropDownItems[1].PerformClick()));
+                    var fResults = BuboRun.Dialog<Bubo.fResults>();
+                    var lvResults = Host.Get<ListView>(fResults, "lvResults");
+
+                    Item(fResults, lvResults, 1, "Gialli Paolo");
+                    BuboRun.Call(fResults, "lvResults_MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0), false);
+                    var fPairs = BuboRun.Dialog<fScoreAtPairs>();
+                    brBubo.OnUi(fPairs, () =>
+                    {
+                        Host.Get<ComboBox>(fPairs, "cbPartner").Text = "Blu Elena";
+                        Host.Get<ComboBox>(fPairs, "cbOpponent1").Text = "Russo Giorgio";
+                        Host.Get<ComboBox>(fPairs, "cbOpponent2").Text = "Esposito Chiara";
+                        Host.Get<NumericUpDown>(fPairs, "nudScore").Value = 2;
+                        Host.Get<NumericUpDown>(fPairs, "nudScore2").Value = 1;
+                        Host.Click(fPairs, "lOK");
+                    });
+                    BuboRun.WaitFor(() => Item(fResults, lvResults, 1, "Esposito Chiara").SubItems[0].Text == "1", "the opponents were not scored");
+                    Assert.Equal("2", Item(fResults, lvResults, 1, "Blu Elena").SubItems[0].Text);
+
+                    brBubo.ClickLater(fResults, "bPlayers");
+                    BuboRun.Close(BuboRun.Dialog<fPlayers>(), DialogResult.Cancel);
+                    brBubo.ClickLater(fResults, "bOk");
+                    BuboRun.WaitFor(() => BuboRun.Circuit("Coppie").lCircuitGames[1].lCircuitGameScore.Count == 4, "the round was not saved");
+                    CircuitGameScore cgsGialli = BuboRun.Circuit("Coppie").lCircuitGames[1].lCircuitGameScore.Single(cgs => cgs.sLastName1 == "Gialli");
+                    Assert.Equal(new[] { "Blu", "Russo", "Esposito", "2" }, new[] { cgsGialli.sLastName2, cgsGialli.sOpponentLastName1, cgsGialli.sOpponentLastName2, cgsGialli.sScore });
+                    brBubo.Quit();
+                }
+            });
+        }
+
+        [Fact]
+        public void B7_RankingIsMailedAndPostedToTelegram()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                using (var ssSink = new SmtpSink())
+                using (StandIn siServer = AdminStandIn(BuboRun.Admin(ssSink.Port)))
+                {
+                    var brBubo = new BuboRun().Start();
+                    brBubo.ClickLater("tsddbMail");
+                    var fMessage = BuboRun.Dialog<Bubo.fMail>();
+                    Assert.Contains("1) Rossi Anna P. 22", Host.Get<RichTextBox>(fMessage, "rtbMessage").Text);
+
+                    brBubo.ClickLater(fMessage, "bTelegram");
+                    BuboRun.Answer(DialogResult.Yes);
+                    BuboRun.WaitFor(() => siServer.Output.Contains("1) Rossi Anna P. 22"), "nothing was posted to Telegram");
+                    Assert.Contains("telegram chat @example_channel: Classifica provvisoria", siServer.Output);
+
+                    brBubo.ClickLater(fMessage, "bOk");
+                    Assert.Contains("Subject: Classifica provvisoria Circuito King", ssSink.Mail());
+                    Assert.Contains("1) Rossi Anna P. 22", System.Text.Encoding.UTF8.GetString(ssSink.Parts()[0].Value));
+                    brBubo.Quit();
+                }
+            });
+        }
+
+        /// <summary>Last season's King, ended, beside this season's.</summary>
+        private static void WriteEndedCircuit()
+        {
+            Circuit cLast = BuboRun.Circuit("King");
+            cLast.iYear--;
+            cLast.iStartYear--;
+            cLast.sStatus = "Terminato";
+            BuboRun.Write(BuboRun.Files("Circuits", "King." + cLast.iYear + ".xml"), cLast);
+        }
+
+        [Fact]
+        public void B8_HallOfFameListsTheWinners()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                BuboRun.Seed();
+                WriteEndedCircuit();
+                var brBubo = new BuboRun().Start();
+                brBubo.ClickLater("tsbHallOfFame");
+                var fHall = BuboRun.Dialog<Bubo.fHallOfFame>();
+                TreeNode tnKing = Host.Get<TreeView>(fHall, "tvHallOfFame").Nodes[0].Nodes[0];
+                Assert.Equal("King", tnKing.Text);
+                Assert.Equal((BuboRun.Season - 2) + "-" + (BuboRun.Season - 1) + " Rossi Anna", tnKing.Nodes[0].Text);
+                BuboRun.Close(fHall, DialogResult.Cancel);
+                brBubo.Quit();
+            });
+        }
+
+        [Fact]
+        public void B9_TheSixStatisticsAreFilled()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                BuboRun.Seed();
+                WriteEndedCircuit();
+                var brBubo = new BuboRun().Start();
+                foreach (string sItem in new[] { "tsmiStatisticsGeneral", "tsmiStatisticsCircuitsGeneral", "tsmiStatisticsCircuitsPresences", "tsmiStatisticsPlayersGenerals", "tsmiStatisticsPlayersResults", "tsmiStatisticsPlayersPresences" })
+                {
+                    brBubo.ClickLater(sItem);
+                    var fFigures = BuboRun.Dialog<Bubo.fStatistics>();
+                    var lvStatistics = Host.Get<ListView>(fFigures, "lvStatistics");
+                    Assert.True(Texts(lvStatistics, 0).Length > 0, sItem + " is empty");
+                    BuboRun.Close(fFigures, DialogResult.Cancel);
+                }
+                brBubo.Quit();
+            });
+        }
     }
 }
