@@ -176,11 +176,20 @@ namespace Tests
         /// <summary>Closes a dialog with that result and waits until it is gone.</summary>
         public static void Close(Form fDialog, DialogResult drResult)
         {
+            // The dialogs it opened must be gone, their modal loops returned, first.
+            WaitFor(() => !Application.OpenForms.Cast<Form>().ToArray().Any(f => f.Owner == fDialog && f.Visible), "a dialog over it is still open");
+            Thread.Sleep(500);
             fDialog.Invoke((Action)(() => fDialog.DialogResult = drResult));
             for (int i = 0; i < 200 && fDialog.Visible; i++)
             {
                 Thread.Sleep(50);
             }
+        }
+
+        /// <summary>Whether the program ended by itself within the time.</summary>
+        public bool Ended(int iMilliseconds)
+        {
+            return mtLoop.Join(iMilliseconds);
         }
 
         /// <summary>Closes the main window as the user does, and waits for the program to end.</summary>
@@ -190,8 +199,8 @@ namespace Tests
             // A dialog that is gone may still be returning from its modal loop, which would take
             // the main window's quit message for its own.
             Thread.Sleep(500);
-            fMain.Invoke((Action)(() => fMain.Close()));
-            Assert.True(mtLoop.Join(10000), "Bubo did not close: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " " + f.Text + " " + f.Visible)));
+            fMain.BeginInvoke((Action)(() => fMain.Close()));
+            Assert.True(mtLoop.Join(10000), "Bubo did not close: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " " + f.Text + " " + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(f))));
         }
     }
 }

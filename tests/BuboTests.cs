@@ -383,5 +383,218 @@ namespace Tests
                 brBubo.Quit();
             });
         }
+
+        [Fact]
+        public void B11_PlayerRenamesReachTheCircuitFiles()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                using (AdminStandIn(BuboRun.Admin()))
+                {
+                    var brBubo = new BuboRun().Start();
+                    brBubo.ClickLater("tsmiSettingsPlayers");
+                    var fRegister = BuboRun.Dialog<fPlayers>();
+                    Item(fRegister, Host.Get<ListView>(fRegister, "lvPlayers"), 0, "Rossi");
+                    brBubo.OnUi(fRegister, () =>
+                    {
+                        Host.Get<TextBox>(fRegister, "tbLastName").Text = "Rossini";
+                        Host.Click(fRegister, "bEdit");
+                        Host.Click(fRegister, "bOk");
+                    });
+                    BuboRun.WaitFor(() => BuboRun.Circuit("King").lCircuitGames[0].lCircuitGameScore[0].sLastName1 == "Rossini", "the circuit file was not renamed");
+                    Assert.Contains(BuboRun.Read<Players>(BuboRun.Files("Sarah.Players.xml")).lPlayers, p => p.sLastName == "Rossini" && p.sName == "Anna");
+                    brBubo.Quit();
+                }
+            });
+        }
+
+        [Fact]
+        public void B12_GameRenamesReachTheCircuit()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                using (AdminStandIn(BuboRun.Admin()))
+                {
+                    var brBubo = new BuboRun().Start();
+                    brBubo.ClickLater("tsmiSettingsGames");
+                    var fRegister = BuboRun.Dialog<fGames>();
+                    Item(fRegister, Host.Get<ListView>(fRegister, "lvGames"), 0, "Burraco");
+                    brBubo.OnUi(fRegister, () =>
+                    {
+                        Host.Get<TextBox>(fRegister, "tbName").Text = "Burraco reale";
+                        Host.Click(fRegister, "bEdit");
+                        Host.Click(fRegister, "bOk");
+                    });
+                    BuboRun.WaitFor(() => BuboRun.Circuit("King").lCircuitGames.All(cg => cg.sName == "Burraco reale"), "the circuit was not renamed");
+                    Assert.Contains(BuboRun.Read<Games>(BuboRun.Files("Sarah.Games.xml")).lGames, g => g.sName == "Burraco reale" && g.sBranch == "KoH");
+                    brBubo.Quit();
+                }
+            });
+        }
+
+        [Fact]
+        public void B13_AboutBoxMailsTheDataFiles()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                using (var ssSink = new SmtpSink())
+                using (AdminStandIn(BuboRun.Admin(ssSink.Port)))
+                {
+                    var brBubo = new BuboRun().Start();
+                    brBubo.ClickLater("tsbAbout");
+                    var fInfo = BuboRun.Dialog<fAbout>();
+                    Assert.Equal("Bubo 1.0.0", Host.Get<Label>(fInfo, "lProgram").Text);
+                    brBubo.ClickLater(fInfo, "bMail");
+                    brBubo.ClickLater(BuboRun.Dialog<Bubo.fMail>(), "bOk");
+                    Assert.Contains("Subject: Bubo: file dei dati", ssSink.Mail());
+                    string[] asFiles = { "Sarah.Players.xml", "Sarah.Games.xml", "Sarah.Settings.xml", "King." + BuboRun.Season + ".xml" };
+                    Assert.All(asFiles, sFile => Assert.Contains(ssSink.Parts(), kv => kv.Key.Contains(sFile) && kv.Value.Length > 0));
+                    BuboRun.Close(fInfo, DialogResult.OK);
+                    brBubo.Quit();
+                }
+            });
+        }
+
+        [Fact]
+        public void B14_HelpIsOfferedWhenItsFileIsThere()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                BuboRun.Seed();
+                File.Copy(StandIn.RepositoryPath("001_Bubo", "Files", "Bubo Help.pdf"), BuboRun.Files("Bubo Help.pdf"));
+                var brBubo = new BuboRun().Start();
+                Assert.True(brBubo.Get<ToolStripButton>("tsbHelp").Visible);
+                brBubo.Quit();
+            });
+        }
+
+        [Fact]
+        public void B15_ManualUpdateTakesBackTheServersData()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                using (StandIn siServer = AdminStandIn(BuboRun.Admin()))
+                {
+                    var brBubo = new BuboRun().Start();
+                    // The copy here is older than the server's: the update takes the server's.
+                    File.WriteAllText(BuboRun.Files("Sarah.Players.xml"), "<Players />");
+                    File.SetLastWriteTime(BuboRun.Files("Sarah.Players.xml"), new DateTime(2020, 1, 1));
+                    brBubo.ClickLater("tsbUpdates");
+                    var fUpdate = BuboRun.Dialog<fUpdates>();
+                    var lvFiles = Host.Get<ListView>(fUpdate, "lvFiles");
+                    BuboRun.WaitFor(() => Texts(lvFiles, 2).Contains("Scaricato"), "nothing was downloaded");
+                    Assert.Equal(new[] { "Aggiornato", "Aggiornato", "Scaricato" }, Texts(lvFiles, 2));
+                    brBubo.OnUi(fUpdate, () => Host.Click(fUpdate, "bOk"));
+                    Assert.Equal(File.ReadAllText(Path.Combine(siServer.sData, "files", "Sarah.Players.xml")), File.ReadAllText(BuboRun.Files("Sarah.Players.xml")));
+                    brBubo.Quit();
+                }
+            });
+        }
+
+        [Fact]
+        public void B16_NewerVersionIsOfferedAndTheUpdaterStarted()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                Settings cSettings = BuboRun.Admin();
+                cSettings.bCheckProgramUpdates = true;
+                using (StandIn siServer = AdminStandIn(cSettings))
+                {
+                    File.WriteAllText(Path.Combine(siServer.sData, "version.txt"), "1.0.1");
+                    Host.CompileMarkerProgram(Path.Combine(Host.Folder, "Gogol.exe"));
+                    var tLoop = new Thread(() => Application.Run(new Bubo.fMain()));
+                    tLoop.SetApartmentState(ApartmentState.STA);
+                    tLoop.IsBackground = true;
+                    tLoop.Start();
+                    Assert.Contains("1.0.1", BuboRun.Answer(DialogResult.Yes));
+                    Assert.True(tLoop.Join(20000), "Bubo did not close for the update");
+                    BuboRun.WaitFor(() => File.Exists(Path.Combine(Host.Folder, "started")), "the updater did not start");
+                    Assert.Equal("Gogol.exe", File.ReadAllText(Path.Combine(Host.Folder, "started")));
+                }
+            });
+        }
+
+        [Fact]
+        public void B17_TheWebServiceSaysWhoIsAnAdministrator()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                using (AdminStandIn(BuboRun.Admin()))
+                {
+                    var brBubo = new BuboRun().Start();
+                    Assert.EndsWith("[Admin]", brBubo.fMain.Text);
+                    Assert.True(brBubo.Get<ToolStripButton>("tsddbMail").Enabled);
+                    Assert.True(brBubo.Get<ToolStripMenuItem>("tsmiSettingsPlayers").Available);
+                    brBubo.Quit();
+                }
+            });
+            Host.InProgram("Bubo.exe", () =>
+            {
+                Settings cSettings = BuboRun.Admin();
+                cSettings.sWebsitePassword = "wrong";
+                using (AdminStandIn(cSettings))
+                {
+                    var brBubo = new BuboRun().Start();
+                    Assert.DoesNotContain("[Admin]", brBubo.fMain.Text);
+                    Assert.False(brBubo.Get<ToolStripMenuItem>("tsmiSettingsPlayers").Available);
+                    brBubo.Quit();
+                }
+            });
+        }
+
+        [Fact]
+        public void B18_NewsTickerTurnsThroughTheNews()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                Settings cSettings = BuboRun.Admin();
+                cSettings.bShowNews = true;
+                using (AdminStandIn(cSettings))
+                {
+                    var brBubo = new BuboRun().Start();
+                    var bNews = brBubo.Get<Button>("bNews");
+                    Assert.True(bNews.Visible);
+                    Assert.EndsWith("Prima tappa del circuito King [Sede del club]", bNews.Text);
+                    BuboRun.WaitFor(() => bNews.Text.EndsWith("Seconda tappa del circuito King"), "the news did not turn");
+                    brBubo.Quit();
+                }
+            });
+        }
+
+        [Fact]
+        public void B19_SarahButtonSwitchesToSarah()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                BuboRun.Seed();
+                Host.CompileMarkerProgram(Path.Combine(Host.Folder, "Sarah.exe"));
+                var brBubo = new BuboRun().Start();
+                Assert.True(brBubo.Get<ToolStripButton>("tsbSarah").Visible);
+                brBubo.ClickLater("tsbSarah");
+                Assert.True(brBubo.Ended(10000), "Bubo did not close");
+                BuboRun.WaitFor(() => File.Exists(Path.Combine(Host.Folder, "started")), "Sarah did not start");
+                Assert.Equal("Sarah.exe", File.ReadAllText(Path.Combine(Host.Folder, "started")));
+            });
+        }
+
+        [Fact]
+        public void B20_ClosingKeepsTheSettingsAndTheCircuitForTheNextStart()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                BuboRun.Seed();
+                WritePairsCircuit();
+                var brBubo = new BuboRun().Start();
+                ChooseCircuit(brBubo, "Coppie");
+                brBubo.Quit();
+                Settings cSaved = BuboRun.Read<Settings>(BuboRun.Files("Sarah.Settings.xml"));
+                Assert.Equal("Coppie", cSaved.cCircuitsSettings.sLastCircuitName);
+                Assert.Equal(BuboRun.Season, cSaved.cCircuitsSettings.iLastCircuitYear);
+
+                brBubo = new BuboRun().Start();
+                Assert.Contains("Circuito Coppie", brBubo.fMain.Text);
+                brBubo.Quit();
+            });
+        }
     }
 }

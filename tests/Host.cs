@@ -43,7 +43,14 @@ namespace Tests
                 adDomain.SetData("folder", sFolder);
                 adDomain.DoCallBack(KeepProgramConfiguration);
                 adDomain.SetData("scenario", aScenario);
-                adDomain.DoCallBack(RunScenario);
+                // A scenario stuck on a window that nobody answers fails instead of hanging the run.
+                var tScenario = new Thread(() => adDomain.DoCallBack(RunScenario));
+                tScenario.IsBackground = true;
+                tScenario.Start();
+                if (!tScenario.Join(120000))
+                {
+                    throw new Xunit.Sdk.XunitException(sProgram + ": the scenario did not end within two minutes");
+                }
                 string sFailure = (string)adDomain.GetData("failure");
                 if (sFailure != null)
                 {

@@ -50,6 +50,10 @@ namespace Tests
                 Assert.Matches("<span style=\"[^\"]*font-weight: bold;[^\"]*color: #FF0000;[^\"]*\">Rossi</span>", sHtml);
                 Assert.Contains("&amp; Anna<br/>Bravi", sHtml);
                 Assert.Equal("<Players />", Encoding.UTF8.GetString(lParts.Single(kv => kv.Key.Contains("Sarah.Players.xml")).Value));
+                // The data file is free again for the program to write.
+                using (new FileStream(sAttachment, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                {
+                }
             }
         }
     }

@@ -36,6 +36,10 @@ namespace Tests
             mpServer.BeginOutputReadLine();
             for (int i = 0; i < 100; i++)
             {
+                if (mpServer.HasExited)
+                {
+                    throw new InvalidOperationException("the stand-in ended at once: is another one on its port?");
+                }
                 try
                 {
                     using (new TcpClient("127.0.0.1", 18731))

@@ -42,7 +42,19 @@ namespace Sarah
                         }
                     }
                     scClient.Credentials = new NetworkCredential(mcSettings.sMailSMTPAccount, mcSettings.sMailSMTPPassword);
-                    scClient.Send(mmMessage);
+                    try
+                    {
+                        scClient.Send(mmMessage);
+                    }
+                    finally
+                    {
+                        // Mono's MailMessage leaves its attachments open, and with them the data
+                        // files that the program writes again.
+                        foreach (Attachment aFile in mmMessage.Attachments)
+                        {
+                            aFile.Dispose();
+                        }
+                    }
                 }
             }
             catch (Exception ex)
