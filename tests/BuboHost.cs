@@ -56,9 +56,21 @@ namespace Tests
 
         public static T Read<T>(string sFilename)
         {
-            using (var trReader = new StreamReader(sFilename))
+            // Shared for writing: under Mono a reader that denies it makes the program's save fail
+            // after the file is already emptied. A file still being written reads as broken: try again.
+            for (int i = 0; ; i++)
             {
-                return (T)new XmlSerializer(typeof(T)).Deserialize(trReader);
+                try
+                {
+                    using (var trReader = new StreamReader(new FileStream(sFilename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+                    {
+                        return (T)new XmlSerializer(typeof(T)).Deserialize(trReader);
+                    }
+                }
+                catch (Exception e) when (i < 200 && (e is InvalidOperationException || e is IOException))
+                {
+                    Thread.Sleep(50);
+                }
             }
         }
 
