@@ -33,14 +33,10 @@ namespace Tests
         /// <summary>Writes the settings file as Bubo keeps it, with the website account encrypted.</summary>
         public static void WriteSettings(Settings cSettings)
         {
-            Directory.CreateDirectory(Files());
             var cProtection = new ProtectionManager();
             cSettings.sWebsiteUsername = cProtection.Crypt(cSettings.sWebsiteUsername);
             cSettings.sWebsitePassword = cProtection.Crypt(cSettings.sWebsitePassword);
-            using (var twWriter = new StreamWriter(Files("Sarah.Settings.xml")))
-            {
-                new XmlSerializer(typeof(Settings)).Serialize(twWriter, cSettings);
-            }
+            Write(Files("Sarah.Settings.xml"), cSettings);
         }
 
         /// <summary>The settings of an administrator whose mail goes to the given SMTP port.</summary>

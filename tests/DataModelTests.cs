@@ -119,10 +119,7 @@ namespace Tests
             string sPath = Path.Combine(Path.GetTempPath(), "labyrinth-tests", System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(sPath);
             string sFile = CircuitData.Filename(sPath, "Coppie", string.Empty, 2023);
-            using (var twWriter = new StreamWriter(sFile))
-            {
-                new XmlSerializer(typeof(Circuit)).Serialize(twWriter, PairsCircuit());
-            }
+            BuboRun.Write(sFile, PairsCircuit());
 
             var cModified = new ModifiedPlayers(sPath);
             cModified.Add("Neri", "Sara", "Neri", "Sarah");
@@ -130,11 +127,7 @@ namespace Tests
             cModified.Update(cInMemory);
 
             Assert.Equal("Sarah", cInMemory.lCircuitGames[0].lCircuitGameScore[0].sOpponentName2);
-            Circuit cFile;
-            using (var trReader = new StreamReader(sFile))
-            {
-                cFile = (Circuit)new XmlSerializer(typeof(Circuit)).Deserialize(trReader);
-            }
+            Circuit cFile = BuboRun.Read<Circuit>(sFile);
             Assert.Equal("Sarah", cFile.lCircuitGames[0].lCircuitGameScore[0].sOpponentName2);
             Assert.Equal("Rossi", cFile.lCircuitGames[0].lCircuitGameScore[0].sLastName1);
         }
