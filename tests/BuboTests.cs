@@ -76,6 +76,14 @@ namespace Tests
                     Assert.True(tsddbResults.Enabled);
                     Assert.True(brBubo.Get<ToolStripButton>("tsddbRanking").Enabled);
                     Assert.False(brBubo.Get<ToolStripButton>("tsddbMail").Visible);
+
+                    // A click on the toolbar while the window is not the active one.
+                    brBubo.OnUi(brBubo.fMain, () =>
+                    {
+                        Cursor.Position = brBubo.fMain.PointToScreen(new System.Drawing.Point(5, 5));
+                        object[] aoClick = { Message.Create(brBubo.fMain.Handle, 0x0210, (IntPtr)0x0201, IntPtr.Zero) };
+                        typeof(Form).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(brBubo.fMain, aoClick);
+                    });
                     brBubo.Quit();
                 }
             });

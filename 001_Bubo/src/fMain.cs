@@ -130,7 +130,9 @@ namespace Bubo
                     {
                         Point pt = PointToClient(Cursor.Position);
                         Control ctrl = GetChildAtPoint(pt);
-                        if (ctrl is ToolStrip)
+                        // Only Windows has user32's mouse_event; elsewhere the click goes on to
+                        // the toolbar as it is.
+                        if (ctrl is ToolStrip && Environment.OSVersion.Platform == PlatformID.Win32NT)
                         {
                             mouse_event(MOUSEEVENTF_LEFTDOWN | MOUSEEVENTF_LEFTUP, (uint)pt.X, (uint)pt.Y, 0, 0);
                         }
