@@ -339,9 +339,21 @@ namespace Tests
                     brBubo.ClickLater(fMessage, "bOk");
                     Assert.Contains("Subject: Classifica provvisoria Circuito King", ssSink.Mail());
                     Assert.Contains("1) Rossi Anna P. 22", System.Text.Encoding.UTF8.GetString(ssSink.Parts()[0].Value));
+                    ClosedMailIsDisposed(fMessage);
                     brBubo.Quit();
                 }
             });
+        }
+
+        /// <summary>
+        /// A closed mail window left to the finalizer ends the program under Mono: it must be
+        /// disposed once closed, and a garbage collection then leaves Bubo running.
+        /// </summary>
+        private static void ClosedMailIsDisposed(Bubo.fMail fMessage)
+        {
+            BuboRun.WaitFor(() => fMessage.IsDisposed, "the closed mail window was not disposed");
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
 
         /// <summary>Last season's King, ended, beside this season's.</summary>
@@ -453,10 +465,12 @@ namespace Tests
                     var fInfo = BuboRun.Dialog<fAbout>();
                     Assert.Equal("Bubo 1.0.0", Host.Get<Label>(fInfo, "lProgram").Text);
                     brBubo.ClickLater(fInfo, "bMail");
-                    brBubo.ClickLater(BuboRun.Dialog<Bubo.fMail>(), "bOk");
+                    var fMessage = BuboRun.Dialog<Bubo.fMail>();
+                    brBubo.ClickLater(fMessage, "bOk");
                     Assert.Contains("Subject: Bubo: file dei dati", ssSink.Mail());
                     string[] asFiles = { "Sarah.Players.xml", "Sarah.Games.xml", "Sarah.Settings.xml", "King." + BuboRun.Season + ".xml" };
                     Assert.All(asFiles, sFile => Assert.Contains(ssSink.Parts(), kv => kv.Key.Contains(sFile) && kv.Value.Length > 0));
+                    ClosedMailIsDisposed(fMessage);
                     BuboRun.Close(fInfo, DialogResult.OK);
                     brBubo.Quit();
                 }

@@ -44,6 +44,7 @@ namespace Sarah
         {
             Bubo.fMail cfMail = new Bubo.fMail(mcSettings, mcSettings.sMailToSMTPAddress, Application.ProductName + ": file dei dati", mbMailEnabled, Width, Height, malFiles);
             cfMail.ShowDialog(this);
+            cfMail.Dispose();
         }
 
         private void bOk_Click(object sender, EventArgs e)

@@ -1080,6 +1080,7 @@ namespace Bubo
         {
             fMail cfMail = new fMail(mcSettings, mcPlayers, mcCircuit, msCircuitName, IsMailEnabled(), Width, Height);
             cfMail.ShowDialog(this);
+            cfMail.Dispose();
         }
         #endregion
 
