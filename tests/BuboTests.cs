@@ -308,11 +308,26 @@ namespace Tests
                     Assert.Equal("2", Item(fResults, lvResults, 1, "Blu Elena").SubItems[0].Text);
 
                     brBubo.ClickLater(fResults, "bPlayers");
-                    BuboRun.Close(BuboRun.Dialog<fPlayers>(), DialogResult.Cancel);
+                    var fRegister = BuboRun.Dialog<fPlayers>();
+                    brBubo.OnUi(fRegister, () =>
+                    {
+                        Host.Get<TextBox>(fRegister, "tbLastName").Text = "Viola";
+                        Host.Get<TextBox>(fRegister, "tbName").Text = "Dario";
+                        Host.Click(fRegister, "bAdd");
+                        Host.Click(fRegister, "bOk");
+                    });
                     brBubo.ClickLater(fResults, "bOk");
                     BuboRun.WaitFor(() => BuboRun.Circuit("Coppie").lCircuitGames[1].lCircuitGameScore.Count == 4, "the round was not saved");
                     CircuitGameScore cgsGialli = BuboRun.Circuit("Coppie").lCircuitGames[1].lCircuitGameScore.Single(cgs => cgs.sLastName1 == "Gialli");
                     Assert.Equal(new[] { "Blu", "Russo", "Esposito", "2" }, new[] { cgsGialli.sLastName2, cgsGialli.sOpponentLastName1, cgsGialli.sOpponentLastName2, cgsGialli.sScore });
+
+                    // A later save of the results, which writes the players, keeps the new player.
+                    BuboRun.WaitFor(() => !fResults.Visible, "the results did not close");
+                    brBubo.fMain.BeginInvoke((Action)(() => tsddbResults.DropDownItems[0].PerformClick()));
+                    var fLater = BuboRun.Dialog<Bubo.fResults>();
+                    brBubo.ClickLater(fLater, "bOk");
+                    BuboRun.WaitFor(() => fLater.DialogResult == DialogResult.OK, "the results were not saved");
+                    Assert.Contains(BuboRun.Read<Players>(BuboRun.Files("Sarah.Players.xml")).lPlayers, p => p.sLastName == "Viola" && p.sName == "Dario");
                     brBubo.Quit();
                 }
             });

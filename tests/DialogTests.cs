@@ -17,7 +17,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PlayersRegisterEditsACopyAndRecordsRenames()
+        public void PlayersRegisterHandsItsEditsBackAndRecordsRenames()
         {
             Players cPlayers = Register();
             string sCircuits = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "labyrinth-tests", System.Guid.NewGuid().ToString("N"));
@@ -37,15 +37,16 @@ namespace Tests
             Host.Get<TextBox>(fDialog, "tbLastName").Text = "Bianchi";
             Host.Get<TextBox>(fDialog, "tbName").Text = "Luca";
             Host.Click(fDialog, "bAdd");
+            // Until Ok the caller's register is untouched, so Annulla leaves it as it was.
+            Assert.Equal(new[] { "Verdi", "Rossi" }, cPlayers.lPlayers.Select(p => p.sLastName));
             Host.Click(fDialog, "bOk");
             fDialog.Close();
 
-            Assert.Equal(new[] { "Bianchi Luca", "Rossi Anna", "Verde Marco" }, fDialog.GetPlayers().lPlayers.Select(p => p.sLastName + " " + p.sName));
-            Assert.True(fDialog.GetPlayers().lPlayers[2].bDisabled);
+            // Ok puts the edits back into the caller's own register.
+            Assert.Same(cPlayers, fDialog.GetPlayers());
+            Assert.Equal(new[] { "Bianchi Luca", "Rossi Anna", "Verde Marco" }, cPlayers.lPlayers.Select(p => p.sLastName + " " + p.sName));
+            Assert.True(cPlayers.lPlayers[2].bDisabled);
             Assert.Equal(8, lvPlayers.Items[2].ImageIndex);
-            // The caller's register is untouched: it is replaced only when Ok is taken.
-            Assert.Equal(new[] { "Verdi", "Rossi" }, cPlayers.lPlayers.Select(p => p.sLastName));
-            Assert.False(cPlayers.lPlayers[0].bDisabled);
 
             var cCircuit = new Circuit();
             cCircuit.lCircuitGames.Add(new CircuitGame());

@@ -6,14 +6,16 @@ using System.Windows.Forms;
 namespace Sarah
 {
     /// <summary>
-    /// The players register. It works on a copy: Ok hands it back through GetPlayers, Annulla
-    /// leaves the caller's players as they were. Each rename is recorded for the circuits.
+    /// The players register. It works on a copy: Ok puts it back into the caller's players, so
+    /// every holder of them sees the edits, Annulla leaves them as they were. Each rename is
+    /// recorded for the circuits.
     /// </summary>
     public class fPlayers : Form
     {
         private System.ComponentModel.IContainer components = null;
 
         private readonly Players mcPlayers;
+        private readonly Players mcCallerPlayers;
         private readonly ModifiedPlayers mcModifiedPlayers;
 
         private ListView lvPlayers;
@@ -38,6 +40,7 @@ namespace Sarah
             InitializeComponent();
             Dialogs.Resize(this, iWidth, iHeight);
             lvPlayers.SmallImageList = ilImages;
+            mcCallerPlayers = cPlayers;
             mcPlayers = Dialogs.Clone(cPlayers);
             mcModifiedPlayers = cModifiedPlayers;
             LoadPlayers(null);
@@ -45,7 +48,7 @@ namespace Sarah
 
         public Players GetPlayers()
         {
-            return mcPlayers;
+            return mcCallerPlayers;
         }
 
         private void LoadPlayers(Player pSelected)
@@ -144,6 +147,7 @@ namespace Sarah
 
         private void bOk_Click(object sender, EventArgs e)
         {
+            mcCallerPlayers.lPlayers = mcPlayers.lPlayers;
             DialogResult = DialogResult.OK;
         }
 
