@@ -451,15 +451,24 @@ namespace Tests
                 using (AdminStandIn(BuboRun.Admin()))
                 {
                     var brBubo = new BuboRun().Start();
-                    brBubo.ClickLater("tsmiSettingsGames");
-                    var fRegister = BuboRun.Dialog<fGames>();
-                    Item(fRegister, Host.Get<ListView>(fRegister, "lvGames"), 0, "Burraco");
-                    brBubo.OnUi(fRegister, () =>
+                    Action<string> aRenameBurraco = sButton =>
                     {
-                        Host.Get<TextBox>(fRegister, "tbName").Text = "Burraco reale";
-                        Host.Click(fRegister, "bEdit");
-                        Host.Click(fRegister, "bOk");
-                    });
+                        brBubo.ClickLater("tsmiSettingsGames");
+                        var fRegister = BuboRun.Dialog<fGames>();
+                        Item(fRegister, Host.Get<ListView>(fRegister, "lvGames"), 0, "Burraco");
+                        brBubo.OnUi(fRegister, () =>
+                        {
+                            Host.Get<TextBox>(fRegister, "tbName").Text = "Burraco reale";
+                            Host.Click(fRegister, "bEdit");
+                            Host.Click(fRegister, sButton);
+                        });
+                        BuboRun.WaitFor(() => !fRegister.Visible, "the games register did not close");
+                        // The main window has dealt with the register's answer once it takes the next call.
+                        brBubo.OnUi(brBubo.fMain, () => { });
+                    };
+                    aRenameBurraco("bCancel");
+                    Assert.All(BuboRun.Circuit("King").lCircuitGames, cg => Assert.Equal("Burraco", cg.sName));
+                    aRenameBurraco("bOk");
                     BuboRun.WaitFor(() => BuboRun.Circuit("King").lCircuitGames.All(cg => cg.sName == "Burraco reale"), "the circuit was not renamed");
                     Assert.Contains(BuboRun.Read<Games>(BuboRun.Files("Sarah.Games.xml")).lGames, g => g.sName == "Burraco reale" && g.sBranch == "KoH");
                     brBubo.Quit();

@@ -651,8 +651,7 @@ namespace Bubo
                 SaveGames();
             }
 
-            // Renames are applied even when the dialog was not confirmed with OK, since cGames is
-            // filled by the dialog itself.
+            // cGames holds the renames only when the dialog was confirmed with OK.
             bool bSave = false;
             foreach (ModifiedGame cMG in cGames.lModifiedGames)
             {

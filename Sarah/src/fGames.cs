@@ -6,7 +6,7 @@ namespace Sarah
     /// <summary>
     /// The games register, grouped by branch. It works on a copy: Ok hands it back through
     /// GetGames, Annulla leaves the caller's games as they were. Each rename is recorded for the
-    /// circuits.
+    /// circuits when Ok is taken.
     /// </summary>
     public class fGames : Form
     {
@@ -16,6 +16,7 @@ namespace Sarah
 
         private readonly Games mcGames;
         private readonly ModifiedGames mcModifiedGames;
+        private readonly ModifiedGames mcRenames = new ModifiedGames();
 
         private ListView lvGames;
         private ColumnHeader chName;
@@ -124,7 +125,7 @@ namespace Sarah
             {
                 if (sOldName != gGame.sName)
                 {
-                    mcModifiedGames.lModifiedGames.Add(new ModifiedGame { sOldName = sOldName, sName = gGame.sName });
+                    mcRenames.lModifiedGames.Add(new ModifiedGame { sOldName = sOldName, sName = gGame.sName });
                 }
                 LoadGames(gGame);
             }
@@ -146,6 +147,7 @@ namespace Sarah
 
         private void bOk_Click(object sender, EventArgs e)
         {
+            mcModifiedGames.lModifiedGames.AddRange(mcRenames.lModifiedGames);
             DialogResult = DialogResult.OK;
         }
 
