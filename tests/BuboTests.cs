@@ -413,6 +413,12 @@ namespace Tests
                     var fFigures = BuboRun.Dialog<Bubo.fStatistics>();
                     var lvStatistics = Host.Get<ListView>(fFigures, "lvStatistics");
                     Assert.True(Texts(lvStatistics, 0).Length > 0, sItem + " is empty");
+                    if (sItem == "tsmiStatisticsPlayersGenerals")
+                    {
+                        // The sort kept in the settings starts as the wins, most first.
+                        int[] aiWins = Texts(lvStatistics, 3).Select(int.Parse).ToArray();
+                        Assert.Equal(aiWins.OrderByDescending(i => i), aiWins);
+                    }
                     BuboRun.Close(fFigures, DialogResult.Cancel);
                 }
                 brBubo.Quit();

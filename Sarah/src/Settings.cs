@@ -51,15 +51,18 @@ namespace Sarah
         public string sLastCircuitSuffix = string.Empty;
     }
 
-    /// <summary>The sort columns, orders and filters of the statistics, kept between runs.</summary>
+    /// <summary>
+    /// The sort columns, orders and filters of the statistics, kept between runs. They start as
+    /// the sorts that fStatistics uses when the sort is not kept.
+    /// </summary>
     public class StatisticFilters
     {
         public int iCircuitsGeneralsColumn = 0;
         public SortOrder soCircuitsGeneralsOrder = SortOrder.Ascending;
         public int iCircuitsPresencesColumn = 0;
         public SortOrder soCircuitsPresencesOrder = SortOrder.Ascending;
-        public int iPlayersGeneralsColumn = 0;
-        public SortOrder soPlayersGeneralsOrder = SortOrder.Ascending;
+        public int iPlayersGeneralsColumn = 3;
+        public SortOrder soPlayersGeneralsOrder = SortOrder.Descending;
         public int iPlayersGeneralsFilter = 0;
         public int iPlayersGeneralsPresences = 0;
         public int iPlayersResultsColumn = 0;
