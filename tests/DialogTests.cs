@@ -39,6 +39,7 @@ namespace Tests
             Host.Click(fDialog, "bAdd");
             // Until Ok the caller's register is untouched, so Annulla leaves it as it was.
             Assert.Equal(new[] { "Verdi", "Rossi" }, cPlayers.lPlayers.Select(p => p.sLastName));
+            Assert.False(cPlayers.lPlayers[0].bDisabled);
             Host.Click(fDialog, "bOk");
             fDialog.Close();
 
