@@ -316,6 +316,7 @@ namespace Tests
                         Host.Click(fRegister, "bAdd");
                         Host.Click(fRegister, "bOk");
                     });
+                    ClosedWindowIsDisposed(fRegister);
                     brBubo.ClickLater(fResults, "bOk");
                     BuboRun.WaitFor(() => BuboRun.Circuit("Coppie").lCircuitGames[1].lCircuitGameScore.Count == 4, "the round was not saved");
                     CircuitGameScore cgsGialli = BuboRun.Circuit("Coppie").lCircuitGames[1].lCircuitGameScore.Single(cgs => cgs.sLastName1 == "Gialli");
@@ -354,19 +355,19 @@ namespace Tests
                     brBubo.ClickLater(fMessage, "bOk");
                     Assert.Contains("Subject: Classifica provvisoria Circuito King", ssSink.Mail());
                     Assert.Contains("1) Rossi Anna P. 22", System.Text.Encoding.UTF8.GetString(ssSink.Parts()[0].Value));
-                    ClosedMailIsDisposed(fMessage);
+                    ClosedWindowIsDisposed(fMessage);
                     brBubo.Quit();
                 }
             });
         }
 
         /// <summary>
-        /// A closed mail window left to the finalizer ends the program under Mono: it must be
-        /// disposed once closed, and a garbage collection then leaves Bubo running.
+        /// A closed window left to the finalizer ends the program under Mono: it must be disposed
+        /// once closed, and a garbage collection then leaves Bubo running.
         /// </summary>
-        private static void ClosedMailIsDisposed(Bubo.fMail fMessage)
+        private static void ClosedWindowIsDisposed(Form fWindow)
         {
-            BuboRun.WaitFor(() => fMessage.IsDisposed, "the closed mail window was not disposed");
+            BuboRun.WaitFor(() => fWindow.IsDisposed, "the closed " + fWindow.GetType().Name + " was not disposed");
             GC.Collect();
             GC.WaitForPendingFinalizers();
         }
@@ -500,7 +501,7 @@ namespace Tests
                     Assert.Contains("Subject: Bubo: file dei dati", ssSink.Mail());
                     string[] asFiles = { "Sarah.Players.xml", "Sarah.Games.xml", "Sarah.Settings.xml", "King." + BuboRun.Season + ".xml" };
                     Assert.All(asFiles, sFile => Assert.Contains(ssSink.Parts(), kv => kv.Key.Contains(sFile) && kv.Value.Length > 0));
-                    ClosedMailIsDisposed(fMessage);
+                    ClosedWindowIsDisposed(fMessage);
                     BuboRun.Close(fInfo, DialogResult.OK);
                     brBubo.Quit();
                 }

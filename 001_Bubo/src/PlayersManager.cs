@@ -57,6 +57,7 @@ namespace Bubo
                 // set success
                 bOK = true;
             }
+            fPlayersForm.Dispose();
 
             // check for success
             if (bOK)

@@ -338,6 +338,7 @@ namespace Bubo
                 lvItem.ForeColor = (sStatus == Sarah.Properties.Resources.StatusToPlay) ? Color.OrangeRed : SystemColors.WindowText;
                 lvCircuits.Sort();
             }
+            fForm.Dispose();
         }
 
         private void bEdit_Click(object sender, EventArgs e)
@@ -383,6 +384,7 @@ namespace Bubo
                 lvItem.ForeColor = (sStatus == Sarah.Properties.Resources.StatusToPlay) ? Color.OrangeRed : SystemColors.WindowText;
                 lvCircuits.Sort();
             }
+            fForm.Dispose();
         }
 
         private void bDelete_Click(object sender, EventArgs e)

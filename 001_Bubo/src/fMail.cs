@@ -323,6 +323,7 @@ namespace Bubo
                 // The button's text color shows the last color applied.
                 bTextColor.ForeColor = cDialog.Color;
             }
+            cDialog.Dispose();
         }
 
         /// <summary>
@@ -339,6 +340,7 @@ namespace Bubo
                 // The button's text color shows the last background color applied.
                 bBackColor.ForeColor = cDialog.Color;
             }
+            cDialog.Dispose();
         }
 
         /// <summary>

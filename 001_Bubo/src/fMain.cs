@@ -518,6 +518,7 @@ namespace Bubo
             alFiles.Add(CircuitData.Filename(msCircuitsFilesPath, msCircuitName, msCircuitSuffix, miCircuitYear));
             Sarah.fAbout cAbout = new Sarah.fAbout(mbIsAdmin, mcSettings, Properties.Resources.AboutText, Properties.Resources.WrittenBy, alFiles, IsMailEnabled());
             cAbout.ShowDialog(this);
+            cAbout.Dispose();
         }
 
         private void tsbHelp_Click(object sender, EventArgs e)
@@ -552,6 +553,7 @@ namespace Bubo
 
             fHallOfFame cHallOfFame = new fHallOfFame(ilImages, mcSettings, mcGames, mcPlayers, msCircuitsFilesPath, Width, Height);
             cHallOfFame.ShowDialog(this);
+            cHallOfFame.Dispose();
 
             Cursor = Cursors.Default;
         }
@@ -567,6 +569,7 @@ namespace Bubo
 
             fStatistics cStatistics = new fStatistics(ilImages, mcSettings, mcPlayers, msCircuitsFilesPath, StatisticType.CircuitsGenerals, Width, Height);
             cStatistics.ShowDialog(this);
+            cStatistics.Dispose();
 
             SaveSettings();
             Cursor = Cursors.Default;
@@ -579,6 +582,7 @@ namespace Bubo
 
             fStatistics cStatistics = new fStatistics(ilImages, mcSettings, mcPlayers, msCircuitsFilesPath, StatisticType.CircuitsPresences, Width, Height);
             cStatistics.ShowDialog(this);
+            cStatistics.Dispose();
             SaveSettings();
             Cursor = Cursors.Default;
         }
@@ -590,6 +594,7 @@ namespace Bubo
 
             fStatistics cStatistics = new fStatistics(ilImages, mcSettings, mcPlayers, msCircuitsFilesPath, StatisticType.PlayersGenerals, Width, Height);
             cStatistics.ShowDialog(this);
+            cStatistics.Dispose();
             SaveSettings();
             Cursor = Cursors.Default;
         }
@@ -601,6 +606,7 @@ namespace Bubo
 
             fStatistics cStatistics = new fStatistics(ilImages, mcSettings, mcPlayers, msCircuitsFilesPath, StatisticType.PlayersResults, Width, Height);
             cStatistics.ShowDialog(this);
+            cStatistics.Dispose();
 
             SaveSettings();
             Cursor = Cursors.Default;
@@ -613,6 +619,7 @@ namespace Bubo
 
             fStatistics cStatistics = new fStatistics(ilImages, mcSettings, mcPlayers, msCircuitsFilesPath, StatisticType.PlayersPresences, Width, Height);
             cStatistics.ShowDialog(this);
+            cStatistics.Dispose();
             SaveSettings();
             Cursor = Cursors.Default;
         }
@@ -624,6 +631,7 @@ namespace Bubo
 
             fStatistics cStatistics = new fStatistics(ilImages, mcSettings, mcPlayers, msCircuitsFilesPath, StatisticType.General, Width, Height);
             cStatistics.ShowDialog(this);
+            cStatistics.Dispose();
 
             Cursor = Cursors.Default;
         }
@@ -650,6 +658,7 @@ namespace Bubo
                 mcGames = cfGames.GetGames();
                 SaveGames();
             }
+            cfGames.Dispose();
 
             // cGames holds the renames only when the dialog was confirmed with OK.
             bool bSave = false;
@@ -729,6 +738,7 @@ namespace Bubo
                 miCircuitYear = cCircuits.GetCircuitYear();
                 LoadCircuit();
             }            
+            cCircuits.Dispose();
         }
 
         /// <summary>
@@ -945,6 +955,7 @@ namespace Bubo
                 {
                     LoadCircuit();
                 }
+                cResults.Dispose();
             }
             else
             {
@@ -956,6 +967,7 @@ namespace Bubo
                 {
                     LoadCircuit();
                 }
+                cResults.Dispose();
             }
         }
         #endregion
@@ -978,6 +990,7 @@ namespace Bubo
                 LoadCircuit();
                 ShowNews();
             }
+            cfSettings.Dispose();
         }
 
         /// <summary>
@@ -1070,6 +1083,7 @@ namespace Bubo
         {
             fCircuitRanking cfRanking = new fCircuitRanking(ilImages, mcSettings, mcPlayers, mcCircuit, msCircuitName, msCircuitSuffix, Width, Height);
             cfRanking.ShowDialog(this);
+            cfRanking.Dispose();
         }
         #endregion
 
@@ -1101,6 +1115,7 @@ namespace Bubo
                 msGamesFilename, msPlayersFilename, mcCircuit.iYear, Width, Height, bAutomaticDataUpdates);
             cfUpdates.SetVisible(!bAutomaticDataUpdates);
             DialogResult dialogResult = cfUpdates.ShowDialog(this);
+            cfUpdates.Dispose();
             if (bAutomaticDataUpdates || dialogResult == DialogResult.OK)
             {
                 LoadSettings();

@@ -322,6 +322,7 @@ namespace Bubo
             }
 			else
 				lvReadOnlyResults.Select();
+			fDlg.Dispose();
 		}
 
 		/// <summary>

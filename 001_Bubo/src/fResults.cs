@@ -561,6 +561,7 @@ namespace Bubo
                     // Nothing changed, so the rows and the modified flag are left alone.
                     if (sScore == sNewScore1 && sSubScore == sNewSubScore1 && sScore2 == sNewScore2 && sSubScore2 == sNewSubScore2 && p == pp && bNorthSouth == bNewNorthSouth)
                     {
+                        f.Dispose();
                         return;
                     }
 
@@ -595,6 +596,7 @@ namespace Bubo
 
                     this.lvResults.Sort();// Ordina per posizione (il secondo viene aggiunto solo se il primo non basta)
                 }
+                f.Dispose();
             }
             else
             {
@@ -607,6 +609,7 @@ namespace Bubo
                     sNewSubScore1 = f.GetSubScore();
                     if (sScore == sNewScore1 && sSubScore == sNewSubScore1)
                     {
+                        f.Dispose();
                         return;
                     }
                     item.SubItems[0].Text = sNewScore1;
@@ -618,6 +621,7 @@ namespace Bubo
                     this.mbModified = true;
                     this.lvResults.Sort();// Ordina per posizione (il secondo viene aggiunto solo se il primo non basta)
                 }
+                f.Dispose();
             }
         }
         /// <summary>
@@ -796,6 +800,7 @@ namespace Bubo
                     this.lvResults.Select();
                 }
             }
+            f.Dispose();
         }
 
         /// <summary>

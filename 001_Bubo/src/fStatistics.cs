@@ -1800,6 +1800,7 @@ namespace Bubo
         SearchNameAndSetRow(fsSearch.GetLastName().Trim(), fsSearch.GetName().Trim());
       else
         lvStatistics.Select();
+      fsSearch.Dispose();
     }
 
     /// <summary>
