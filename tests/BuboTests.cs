@@ -419,6 +419,8 @@ namespace Tests
                         // The sort kept in the settings starts as the wins, most first.
                         int[] aiWins = Texts(lvStatistics, 3).Select(int.Parse).ToArray();
                         Assert.Equal(aiWins.OrderByDescending(i => i), aiWins);
+                        // The positions follow the rows as shown, and tied rows share the first one's.
+                        BuboRun.WaitFor(() => Texts(lvStatistics, 0).SequenceEqual(aiWins.Select(i => (Array.IndexOf(aiWins, i) + 1).ToString())), "the positions do not follow the rows as shown");
                     }
                     BuboRun.Close(fFigures, DialogResult.Cancel);
                 }

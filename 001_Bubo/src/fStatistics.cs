@@ -1757,12 +1757,14 @@ namespace Bubo
 
     private void fStatistics_Activated(object sender, EventArgs e)
     {
-      // The form runs its first positioning and search only once, on the first activation, not
-      // each time it regains focus.
+      // The form runs its first sort, positioning and search only once, when it is first shown
+      // or activated, not each time it regains focus. The list has a handle by then: before it,
+      // Mono's Sort() does nothing, and the positions would follow the order rows were added.
       if (!mbStartup)
         return;
       mbStartup = false;
 
+      lvStatistics.Sort();
       SetPosition();
       if (bSearch.Visible)
         SearchNameAndSetRow(mcSettings.cStatisticFilters.sPlayerLastName, mcSettings.cStatisticFilters.sPlayerName);
@@ -2079,6 +2081,7 @@ namespace Bubo
       StartPosition = FormStartPosition.CenterParent;
       Text = "Statistiche";
       Activated += new EventHandler(fStatistics_Activated);
+      Shown += new EventHandler(fStatistics_Activated);
       FormClosing += new FormClosingEventHandler(fStatistics_FormClosing);
       ((System.ComponentModel.ISupportInitialize)nudPresences).EndInit();
       ResumeLayout(false);
