@@ -215,12 +215,35 @@ namespace Tests
                         Host.Get<CheckBox>(fNew, "cbSubScore").Checked = true;
                         Host.Get<TabControl>(fNew, "tcTabber").SelectedIndex = 1;
                     });
-                    Item(fNew, Host.Get<ListView>(fNew, "lvCircuitGames"), 0, "Scopa");
-                    BuboRun.Call(fNew, "lvCircuitGames_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                    var lvGames = Host.Get<ListView>(fNew, "lvCircuitGames");
+                    var cbMultipleGames = Host.Get<CheckBox>(fNew, "cbMultipleGames");
+                    Action aAddScopa = () =>
+                    {
+                        Item(fNew, lvGames, 0, "Scopa");
+                        BuboRun.Call(fNew, "lvCircuitGames_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                    };
+                    aAddScopa();
                     Assert.Equal(2, Host.Get<TreeView>(fNew, "tvCircuit").Nodes[0].Nodes.Count);
-                    brBubo.OnUi(fNew, () => Host.Click(fNew, "bOk"));
 
+                    // Switching the mode empties the tree as it was filled: each game stays in the list once.
+                    brBubo.OnUi(fNew, () => cbMultipleGames.Checked = true);
+                    Assert.Single(Texts(lvGames, 0), "Scopa");
+                    aAddScopa();
+                    Assert.DoesNotContain("Scopa", Texts(lvGames, 0));
+                    brBubo.OnUi(fNew, () => cbMultipleGames.Checked = false);
+                    Assert.Single(Texts(lvGames, 0), "Scopa");
+                    brBubo.OnUi(fNew, () => Host.Get<NumericUpDown>(fNew, "nudTotalRounds").Value = 2);
+                    aAddScopa();
+
+                    // A circuit that can't be written is not taken as saved: the window stays open.
                     string sFile = BuboRun.Files("Circuits", "Estate." + (BuboRun.Season + 1) + ".xml");
+                    Directory.CreateDirectory(sFile);
+                    brBubo.ClickLater(fNew, "bOk");
+                    BuboRun.Answer(DialogResult.OK);
+                    Thread.Sleep(500);
+                    Assert.True(fNew.Visible, "the circuit window closed though nothing was saved");
+                    Directory.Delete(sFile);
+                    brBubo.OnUi(fNew, () => Host.Click(fNew, "bOk"));
                     BuboRun.WaitFor(() => File.Exists(sFile), "the circuit was not saved");
                     Circuit cEstate = BuboRun.Read<Circuit>(sFile);
                     Assert.Equal(new[] { "Scopa", "Scopa" }, cEstate.lCircuitGames.Select(cg => cg.sName));
@@ -234,6 +257,68 @@ namespace Tests
                     BuboRun.Answer(DialogResult.Yes);
                     BuboRun.WaitFor(() => !File.Exists(sFile), "the circuit was not deleted");
                     Assert.True(File.Exists(sFile + ".bak"));
+                    BuboRun.Close(fList, DialogResult.Cancel);
+                    brBubo.Quit();
+                }
+            });
+        }
+
+        [Fact]
+        public void B3_AdministratorEditsCircuitsInTheDetailsView()
+        {
+            Host.InProgram("Bubo.exe", () =>
+            {
+                Settings cSettings = BuboRun.Admin();
+                cSettings.bGGAShowAsDetails = true;
+                using (AdminStandIn(cSettings))
+                {
+                    var cMixed = new Circuit { iYear = BuboRun.Season, sStatus = "In corso", bMultipleGames = true, iCircuitTotalRounds = 2 };
+                    cMixed.lCircuitGames.Add(new CircuitGame { sName = "Burraco" });
+                    cMixed.lCircuitGames.Add(new CircuitGame { sName = "Scopa" });
+                    BuboRun.Write(BuboRun.Files("Circuits", "Misto." + BuboRun.Season + ".xml"), cMixed);
+                    var brBubo = new BuboRun().Start();
+                    brBubo.ClickLater("tsmiSettingsCircuits");
+                    var fList = BuboRun.Dialog<Bubo.fCircuits>();
+                    var lvCircuits = Host.Get<ListView>(fList, "lvCircuits");
+                    Func<string, Bubo.fCircuit> fnEdit = sName =>
+                    {
+                        brBubo.OnUi(fList, () => lvCircuits.Items.Cast<ListViewItem>().First(lvi => ((CircuitData)lvi.Tag).GetName() == sName).Selected = true);
+                        brBubo.ClickLater(fList, "bEdit");
+                        return BuboRun.Dialog<Bubo.fCircuit>();
+                    };
+
+                    // A circuit of multiple games offers only the games it does not use yet.
+                    var fMixed = fnEdit("Misto");
+                    Assert.Equal(new[] { "Briscola", "Pinnacola", "Scala 40" }, Texts(Host.Get<ListView>(fMixed, "lvCircuitGames"), 0).OrderBy(s => s));
+                    BuboRun.Close(fMixed, DialogResult.Cancel);
+
+                    // King: more rounds at once, the tree emptied, another game for every round.
+                    var fKing = fnEdit("King");
+                    TreeNode tnRoot = Host.Get<TreeView>(fKing, "tvCircuit").Nodes[0];
+                    brBubo.OnUi(fKing, () =>
+                    {
+                        Host.Get<NumericUpDown>(fKing, "nudTotalRounds").Value = 5;
+                        Host.Get<TabControl>(fKing, "tcTabber").SelectedIndex = 1;
+                    });
+                    Assert.Equal(5, tnRoot.Nodes.Count);
+                    brBubo.OnUi(fKing, () => Host.Get<TreeView>(fKing, "tvCircuit").SelectedNode = tnRoot.Nodes[4]);
+                    BuboRun.Call(fKing, "tvCircuit_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                    Assert.Empty(tnRoot.Nodes);
+                    Item(fKing, Host.Get<ListView>(fKing, "lvCircuitGames"), 0, "Scopa");
+                    BuboRun.Call(fKing, "lvCircuitGames_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                    brBubo.OnUi(fKing, () => Host.Click(fKing, "bOk"));
+                    BuboRun.WaitFor(() => BuboRun.Circuit("King").lCircuitGames.Count == 5, "the circuit was not saved");
+                    Assert.All(BuboRun.Circuit("King").lCircuitGames, cg =>
+                    {
+                        Assert.Equal("Scopa", cg.sName);
+                        Assert.Empty(cg.lCircuitGameScore);
+                    });
+
+                    // After a change, Annulla answered No keeps the list open.
+                    brBubo.ClickLater(fList, "bCancel");
+                    BuboRun.Answer(DialogResult.No);
+                    Thread.Sleep(500);
+                    Assert.True(fList.Visible, "the list closed though the user chose to stay");
                     BuboRun.Close(fList, DialogResult.Cancel);
                     brBubo.Quit();
                 }

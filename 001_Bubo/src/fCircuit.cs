@@ -180,7 +180,9 @@ namespace Bubo
         {
             // The year pickers are read as Int16, which covers any year they can show; the start
             // year comes from the second picker, not from the stored value.
-            SaveCircuit(tbName.Text, tbSuffix.Text, tbDescription.Text, Convert.ToInt16(dtpYear.Value.Year), Convert.ToInt16(dtpPreviousYear.Value.Year));
+            // A circuit that could not be written is not reported as saved: the dialog stays open.
+            if (!SaveCircuit(tbName.Text, tbSuffix.Text, tbDescription.Text, Convert.ToInt16(dtpYear.Value.Year), Convert.ToInt16(dtpPreviousYear.Value.Year)))
+                return;
             DialogResult = DialogResult.OK;
         }
 
@@ -258,10 +260,11 @@ namespace Bubo
             if (cbMultipleGames.Checked)
             {
                 // The loading guard stops the round handler from reacting to this sync as if the
-                // user had typed it.
+                // user had typed it; it is put back as it was, since the circuit may be loading.
+                Boolean bLoading = mbLoading;
                 mbLoading = true;
                 nudTotalRounds.Value = mtnCircuitNode.Nodes.Count;
-                mbLoading = false;
+                mbLoading = bLoading;
             }
         }
 
@@ -369,8 +372,7 @@ namespace Bubo
             if (cbMultipleGames.Checked)
                 RemoveGame(tvCircuit.SelectedNode);
             else if (mtnCircuitNode.Nodes.Count > 0)
-                for (int i = 0; i < nudTotalRounds.Value; i++)
-                    RemoveGame(tvCircuit.SelectedNode);
+                RemoveGames();
 
             lvCircuitGames.Sort();
         }
@@ -407,7 +409,7 @@ namespace Bubo
 
         /// <summary>
         /// New circuit: any change clears the tree. Existing circuit: lowering removes unplayed
-        /// rounds from the end; raising adds one more copy of the first game.
+        /// rounds from the end; raising adds a copy of the first game for each new round.
         /// </summary>
         private void nudTotalRounds_ValueChanged(object sender, EventArgs e)
         {
@@ -431,13 +433,14 @@ namespace Bubo
             }               
             else if (nudTotalRounds.Value > miCircuitTotalRounds && mtnCircuitNode.Nodes.Count > 0)
             {
-                // A copy is added only if the first game is still in the list; the stored count
+                // Copies are added only if the first game is still in the list; the stored count
                 // moves to the new value either way.
                 foreach(ListViewItem lviGame in lvCircuitGames.Items)
                 {
                     if (mtnCircuitNode.Nodes[0].Text == lviGame.SubItems[0].Text)
                     {
-                        AddGame(lviGame);
+                        for (int i = miCircuitTotalRounds; i < nudTotalRounds.Value; i++)
+                            AddGame(lviGame);
                         break;
                     }
                 }   
@@ -465,7 +468,14 @@ namespace Bubo
         {
             if (mbLoading) return;
 
+            // RemoveGame acts by the box, so the tree is emptied with the box back in the mode
+            // it was filled in: multiple games go back to the list, single ones are still there.
+            mbLoading = true;
+            cbMultipleGames.Checked = !cbMultipleGames.Checked;
             RemoveGames();
+            mbLoading = true;
+            cbMultipleGames.Checked = !cbMultipleGames.Checked;
+            mbLoading = false;
             
             nudTotalRounds.Value = mtnCircuitNode.Nodes.Count;
             nudValidRounds.Value = mtnCircuitNode.Nodes.Count;
@@ -665,7 +675,10 @@ namespace Bubo
             {
                 MessageBox.Show(e.Message);
             }
-            
+
+            // AddGame takes the games used by a multiple-games circuit out of the list, so the
+            // box shows the circuit's mode before they are added.
+            cbMultipleGames.Checked = mcCircuit.bMultipleGames;
             foreach (Sarah.CircuitGame cGame in mcCircuit.lCircuitGames)
             {
                 foreach (ListViewItem lviGame in lvCircuitGames.Items)
@@ -687,11 +700,11 @@ namespace Bubo
 
         /// <summary>
         /// Year 0 skips saving. Any existing file is first copied to the backup name, replacing an
-        /// older backup.
+        /// older backup. Returns false when the file could not be written.
         /// </summary>
-        private void SaveCircuit(String sName, String sSuffix, String sDescription, int iYear, int iStartYear)
+        private Boolean SaveCircuit(String sName, String sSuffix, String sDescription, int iYear, int iStartYear)
         {
-            if (iYear == 0) return;
+            if (iYear == 0) return true;
 
             String sFile = Sarah.CircuitData.Filename(msPath, sName, sSuffix, iYear);
                         
@@ -759,6 +772,19 @@ namespace Bubo
                 for (int i = mcCircuit.lCircuitGames.Count - 1; i >= mtnCircuitNode.Nodes.Count; i--)
                     mcCircuit.lCircuitGames.RemoveAt(i);
             }
+
+            // A round whose game was changed in the tree starts again, without the old game's scores.
+            if (!mcCircuit.bMultipleGames)
+            {
+                for (int i = 0; i < mcCircuit.lCircuitGames.Count; i++)
+                {
+                    if (mcCircuit.lCircuitGames[i].sName != mtnCircuitNode.Nodes[i].Text)
+                    {
+                        mcCircuit.lCircuitGames[i] = new Sarah.CircuitGame();
+                        mcCircuit.lCircuitGames[i].sName = mtnCircuitNode.Nodes[i].Text;
+                    }
+                }
+            }
             // end circuit games
 
             try
@@ -774,7 +800,10 @@ namespace Bubo
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                return false;
             }
+
+            return true;
         }
 
         private Sarah.CircuitGame ExistGameInCircuit(String sName)

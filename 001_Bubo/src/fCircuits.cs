@@ -39,6 +39,9 @@ namespace Bubo
         public fCircuits(ImageList ilImages, Settings cSettings, Games cGames, string sPath, string sName, string sSuffix, int iYear, bool bSelectionOnly, int iWidth, int iHeight)
         {
             InitializeComponent();
+            // Only bCancel_Click closes the form: a result of the button itself would close it
+            // even when the user chooses to keep editing.
+            bCancel.DialogResult = DialogResult.None;
             if (iWidth > fMain.GetBorder(6))
             {
                 Width = iWidth - fMain.GetBorder(3);
@@ -277,12 +280,9 @@ namespace Bubo
         {
             if (lvCircuits.SelectedItems.Count > 0)
             {
-                // Reads the four characters starting at index 5 of the first column's text and
-                // takes them as the year, so it relies on the text that SetText builds from
-                // GetSeason keeping the year at that position. In Details view, column 0 is never
-                // filled by the shown code, so Substring throws there. Convert.ToInt16 also throws
-                // on anything that isn't a number.
-                return Convert.ToInt16(lvCircuits.SelectedItems[0].SubItems[0].Text.Substring(5, 4));
+                // The year is the one kept in the item's tag, as the name and suffix are: the
+                // first column's text holds it only in Tile view.
+                return ((CircuitData)lvCircuits.SelectedItems[0].Tag).GetYear();
             } else {
                 return this.miYear;
             }
