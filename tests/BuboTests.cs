@@ -457,14 +457,14 @@ namespace Tests
             GC.WaitForPendingFinalizers();
         }
 
-        /// <summary>Last season's King, ended, beside this season's.</summary>
-        private static void WriteEndedCircuit()
+        /// <summary>Last season's King, ended, beside this season's; with a name, a copy of it under that name.</summary>
+        private static void WriteEndedCircuit(string sName = "King")
         {
             Circuit cLast = BuboRun.Circuit("King");
             cLast.iYear--;
             cLast.iStartYear--;
             cLast.sStatus = "Terminato";
-            BuboRun.Write(BuboRun.Files("Circuits", "King." + cLast.iYear + ".xml"), cLast);
+            BuboRun.Write(BuboRun.Files("Circuits", sName + "." + cLast.iYear + ".xml"), cLast);
         }
 
         [Fact]
@@ -492,6 +492,9 @@ namespace Tests
             {
                 BuboRun.Seed();
                 WriteEndedCircuit();
+                // Rossi Anna won both ended circuits.
+                WriteEndedCircuit("Torneo");
+                BuboRun.Write(BuboRun.Files("Sarah.Settings.xml"), new Settings { bSaveStatisticFiltersValue = true });
                 var brBubo = new BuboRun().Start();
                 foreach (string sItem in new[] { "tsmiStatisticsGeneral", "tsmiStatisticsCircuitsGeneral", "tsmiStatisticsCircuitsPresences", "tsmiStatisticsPlayersGenerals", "tsmiStatisticsPlayersResults", "tsmiStatisticsPlayersPresences" })
                 {
@@ -506,9 +509,22 @@ namespace Tests
                         Assert.Equal(aiWins.OrderByDescending(i => i), aiWins);
                         // The positions follow the rows as shown, and tied rows share the first one's.
                         BuboRun.WaitFor(() => Texts(lvStatistics, 0).SequenceEqual(aiWins.Select(i => (Array.IndexOf(aiWins, i) + 1).ToString())), "the positions do not follow the rows as shown");
+                        // The last column, the notes, sorts too.
+                        brBubo.OnUi(fFigures, () => typeof(ListView).GetMethod("OnColumnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(lvStatistics, new object[] { new ColumnClickEventArgs(lvStatistics.Columns.Count - 1) }));
+                    }
+                    if (sItem == "tsmiStatisticsGeneral")
+                    {
+                        Assert.Equal("1", Item(fFigures, lvStatistics, 0, "Giocatori vincitori di almeno un circuito").SubItems[1].Text.Trim());
                     }
                     BuboRun.Close(fFigures, DialogResult.Cancel);
                 }
+
+                // The results by year open on the kept filter, now a circuit with no ended edition yet.
+                WritePairsCircuit();
+                brBubo.ClickLater("tsmiStatisticsPlayersResults");
+                var fResults = BuboRun.Dialog<Bubo.fStatistics>();
+                Assert.Equal("Coppie", Host.Get<ComboBox>(fResults, "cbFilter").Text);
+                BuboRun.Close(fResults, DialogResult.Cancel);
                 brBubo.Quit();
             });
         }

@@ -112,7 +112,7 @@ namespace Tests
             // Rossi won 2023 (7 to 7, shared), Verdi won 2024: one win each.
             Assert.Equal(1, ccsKing.GetMaxWins());
             Assert.Equal(new[] { "Rossi N", "Verdi N" }, ccsKing.GetMaxWinsPlayers(1));
-            Assert.Equal(2, ccsKing.GetWinsCount());
+            Assert.Equal(new[] { "Rossi N", "Verdi N" }, ccsKing.GetWinners().OrderBy(s => s));
             var ccsPairs = (CircuitCircuitStatistics)mhCircuits["Coppie"];
             Assert.Equal(new[] { "Rossi N & Verdi N" }, ccsPairs.GetMaxWinsPlayers(1));
 

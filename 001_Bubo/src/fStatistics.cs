@@ -105,6 +105,9 @@ namespace Bubo
     private void ShowStatistics()
     {
       mbLoading = true;
+      // The rows are built collapsed, so the expand button starts again from closed.
+      mbExpanded = false;
+      bExpand.Text = Sarah.Properties.Resources.Open;
       switch(mstStatisticType)
       {
         case StatisticType.CircuitsGenerals:
@@ -836,6 +839,8 @@ namespace Bubo
             lvi.SubItems.Add(string.Format("{0,4:#0.##}", 0));
           }
         }
+        //Note
+        lvi.SubItems.Add(string.Empty);
 
         if (cpsData.bPair && cpsData.bMixed)
           lvi.ImageIndex = 29;
@@ -1198,7 +1203,7 @@ namespace Bubo
       int iPlayed = 0;
       int iPresences = 0;
       int iDistinctPlayers = 0;
-      int iWinnersCount = 0;
+      HashSet<string> hsWinners = new HashSet<string>();
       double dAveragePresences = 0;
       int iMaxDistinctPlayers = 0;
       int iMaxPlayers = 0;
@@ -1231,7 +1236,8 @@ namespace Bubo
           iPlayed += ccsData.iPlayed;
           iPresences += ccsData.iTotalPlayers;
           iDistinctPlayers += ccsData.iDistinctPlayers;
-          iWinnersCount += ccsData.GetWinsCount();
+          // A player who won several circuits counts once.
+          hsWinners.UnionWith(ccsData.GetWinners());
           // A circuit with no matches counts as an average of 0 instead of dividing by zero.
           dAveragePresences = (ccsData.iMatches == 0) ? 0 : ((double)ccsData.iTotalPlayers / ccsData.iMatches);
 
@@ -1342,7 +1348,7 @@ namespace Bubo
       lvi.ImageIndex = 18;
 
       lvi = AddRow("Giocatori vincitori di almeno un circuito");
-      lvi.SubItems.Add(string.Format("{0,4:#0.##}", iWinnersCount));
+      lvi.SubItems.Add(string.Format("{0,4:#0.##}", hsWinners.Count));
       lvi.SubItems.Add(string.Empty);
       lvi.SubItems.Add(string.Empty);
       lvi.ImageIndex = 14;
@@ -1689,8 +1695,9 @@ namespace Bubo
     private void lvStatistics_ColumnClick(object sender, ColumnClickEventArgs e)
     {
       // Clicks on columns outside the sortable range leave the order unchanged. In the player
-      // statistics the position and name columns lie below miFirstColumn.
-      if (e.Column < miFirstColumn || e.Column > miLastColumn)
+      // statistics the position and name columns lie below miFirstColumn. A view that showed no
+      // rows has no sorter yet.
+      if (lvSorter == null || e.Column < miFirstColumn || e.Column > miLastColumn)
         return;
 
       ListView lv = (ListView)sender;
@@ -1885,8 +1892,8 @@ namespace Bubo
     private void fStatistics_FormClosing(object sender, FormClosingEventArgs e)
     {
       // Sort column, order and filters are saved separately for each view type. The general view
-      // saves nothing.
-      if (!mcSettings.bSaveStatisticFiltersValue)
+      // saves nothing, nor does a view that showed no rows and so has no sorter yet.
+      if (!mcSettings.bSaveStatisticFiltersValue || lvSorter == null)
         return;
 
       if (mstStatisticType == StatisticType.CircuitsGenerals)

@@ -97,9 +97,10 @@ namespace Sarah
             return lsPlayers;
         }
 
-        public int GetWinsCount()
+        /// <summary>Every different winner of the circuit's editions.</summary>
+        public IEnumerable<string> GetWinners()
         {
-            return mdWins.Count;
+            return mdWins.Keys;
         }
     }
 
