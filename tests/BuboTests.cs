@@ -437,6 +437,12 @@ namespace Tests
                     BuboRun.WaitFor(() => siServer.Output.Contains("1) Rossi Anna P. 22"), "nothing was posted to Telegram");
                     Assert.Contains("telegram chat @example_channel: Classifica provvisoria", siServer.Output);
 
+                    // A post that does not reach Telegram is told, and the window stays.
+                    typeof(Bubo.fMail).GetField("msTelegramUrl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(fMessage, "http://127.0.0.1:1/bot{0}/sendMessage?chat_id={1}&text={2}");
+                    brBubo.ClickLater(fMessage, "bTelegram");
+                    BuboRun.Answer(DialogResult.Yes);
+                    Assert.NotEmpty(BuboRun.Answer(DialogResult.OK));
+
                     brBubo.ClickLater(fMessage, "bOk");
                     Assert.Contains("Subject: Classifica provvisoria Circuito King", ssSink.Mail());
                     Assert.Contains("1) Rossi Anna P. 22", System.Text.Encoding.UTF8.GetString(ssSink.Parts()[0].Value));

@@ -471,21 +471,32 @@ namespace Bubo
             // made through it in the application.
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
             WebRequest request = WebRequest.Create(sUrl);
-            WebResponse response = request.GetResponse();
-            StreamReader reader = new StreamReader(response.GetResponseStream());
-            string sResponse = string.Empty;
-            System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            // This reads the response line by line until ReadLine returns null at the end of the
-            // stream.
-            while (sResponse != null)
+            // A post that fails (no network, a rejected token, a message too long) is told to the
+            // user; the response and its stream are released once read.
+            try
             {
-                sResponse = reader.ReadLine();
-                if (sResponse != null)
+                using (WebResponse response = request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
                 {
-                    sb.Append(sResponse);
+                    string sResponse = string.Empty;
+                    System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                    // This reads the response line by line until ReadLine returns null at the
+                    // end of the stream.
+                    while (sResponse != null)
+                    {
+                        sResponse = reader.ReadLine();
+                        if (sResponse != null)
+                        {
+                            sb.Append(sResponse);
+                        }
+                    }
+                    sb.ToString();
                 }
             }
-            sb.ToString();
+            catch (WebException ex)
+            {
+                MessageBox.Show(ex.Message, Sarah.Properties.Resources.MsgError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
     }
 }
