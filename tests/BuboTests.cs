@@ -648,6 +648,18 @@ namespace Tests
                     Assert.Equal(new[] { "Aggiornato", "Aggiornato", "Scaricato" }, Texts(lvFiles, 2));
                     brBubo.OnUi(fUpdate, () => Host.Click(fUpdate, "bOk"));
                     Assert.Equal(File.ReadAllText(Path.Combine(siServer.sData, "files", "Sarah.Players.xml")), File.ReadAllText(BuboRun.Files("Sarah.Players.xml")));
+
+                    BuboRun.WaitFor(() => !fUpdate.Visible, "the updates did not close");
+                    brBubo.OnUi(brBubo.fMain, () => { });
+
+                    // A circuit older than the server's that the automatic update can't take
+                    // leaves the data marked as out of date.
+                    File.Delete(Path.Combine(siServer.sData, "files", "King." + BuboRun.Season + ".xml"));
+                    File.SetLastWriteTime(BuboRun.Files("Circuits", "King." + BuboRun.Season + ".xml"), new DateTime(2020, 1, 1));
+                    brBubo.ClickLater("tsmiSettingsGeneral");
+                    var fOptions = BuboRun.Dialog<fSettings>();
+                    brBubo.OnUi(fOptions, () => Host.Click(fOptions, "bOk"));
+                    BuboRun.WaitFor(() => brBubo.fMain.Text.EndsWith("*** I DATI NON SONO AGGIORNATI ***"), "the data are not marked as out of date");
                     brBubo.Quit();
                 }
             });

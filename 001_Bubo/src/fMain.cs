@@ -29,6 +29,7 @@ namespace Bubo
         #region Variabili
         
         private bool mbAllDataUpdated = true;
+        private bool mbAutomaticUpdating = false;
         private string mBubo = Path.GetFileNameWithoutExtension(Application.ExecutablePath) + Path.GetExtension(Application.ExecutablePath).ToLower();
         private string msSarah = string.Empty;
         private ProtectionManager mcProtection = new ProtectionManager();
@@ -765,7 +766,7 @@ namespace Bubo
             cData.SetName(msCircuitName);
             cData.SetSuffix(msCircuitSuffix);
 
-            int iWidth = TextRenderer.MeasureText(cData.GetDetailedName(), new Font(lGame.Font.FontFamily, lGame.Font.Size, lGame.Font.Style)).Width;
+            int iWidth = TextRenderer.MeasureText(cData.GetDetailedName(), lGame.Font).Width;
             lCircuit.Left = lCircuit.Left - iWidth;
             lGame.Left = lGame.Left - iWidth;
 
@@ -877,11 +878,13 @@ namespace Bubo
 
             AddToolbarButtons();
             // When data is outdated and a connection exists, an automatic update is tried and the
-            // files are checked again.
-            if (!mbAllDataUpdated)
+            // files are checked again. The update reloads the circuit, and that reload starts no
+            // update of its own: a file the update could not take would start one without end.
+            if (!mbAllDataUpdated && !mbAutomaticUpdating)
             {
                 if (Internet.IsConnectedToInternet())
                 {
+                    mbAutomaticUpdating = true;
                     if (Updates(true))
                     {
                         // Controlla se i dati sono aggiornati
@@ -890,6 +893,7 @@ namespace Bubo
                         mbAllDataUpdated = CheckData(msPlayersFilename);
                         mbAllDataUpdated = CheckData(msGamesFilename);
                     }
+                    mbAutomaticUpdating = false;
                 }
             }
             SetTitle();
