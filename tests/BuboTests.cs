@@ -31,6 +31,8 @@ namespace Tests
             cRound.lCircuitGameScore.Add(Row("Bianchi Luca", "Rossi Anna", "Neri Sara", "Verdi Marco", "3"));
             cRound.lCircuitGameScore.Add(Row("Verdi Marco", "Neri Sara", "Rossi Anna", "Bianchi Luca", "1"));
             cRound.lCircuitGameScore.Add(Row("Neri Sara", "Verdi Marco", "Bianchi Luca", "Rossi Anna", "1"));
+            // Verdi and Neri sat east/west.
+            cRound.lCircuitGameScore[2].bNorthSouth = cRound.lCircuitGameScore[3].bNorthSouth = false;
             cCircuit.lCircuitGames.Add(cRound);
             cCircuit.lCircuitGames.Add(new CircuitGame { sName = "Scala 40" });
             BuboRun.Write(BuboRun.Files("Circuits", "Coppie." + BuboRun.Season + ".xml"), cCircuit);
@@ -399,6 +401,13 @@ namespace Tests
                         Host.Get<TextBox>(fRegister, "tbLastName").Text = "Viola";
                         Host.Get<TextBox>(fRegister, "tbName").Text = "Dario";
                         Host.Click(fRegister, "bAdd");
+                    });
+                    // Verdi, hidden, has no row of his own in the results of the first round.
+                    Item(fRegister, Host.Get<ListView>(fRegister, "lvPlayers"), 0, "Verdi");
+                    brBubo.OnUi(fRegister, () =>
+                    {
+                        Host.Get<CheckBox>(fRegister, "cbHidden").Checked = true;
+                        Host.Click(fRegister, "bEdit");
                         Host.Click(fRegister, "bOk");
                     });
                     ClosedWindowIsDisposed(fRegister);
@@ -414,6 +423,7 @@ namespace Tests
                     brBubo.ClickLater(fLater, "bOk");
                     BuboRun.WaitFor(() => fLater.DialogResult == DialogResult.OK, "the results were not saved");
                     Assert.Contains(BuboRun.Read<Players>(BuboRun.Files("Sarah.Players.xml")).lPlayers, p => p.sLastName == "Viola" && p.sName == "Dario");
+                    Assert.False(BuboRun.Circuit("Coppie").lCircuitGames[0].lCircuitGameScore.Single(cgs => cgs.sLastName1 == "Verdi").bNorthSouth, "Verdi's side was not kept");
                     brBubo.Quit();
                 }
             });

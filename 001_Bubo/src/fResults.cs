@@ -312,7 +312,7 @@ namespace Bubo
                                 item.SubItems.Add(pPlayer.sLastName + " " + pPlayer.sName);
                                 item.SubItems.Add(gamescore.sSubScore);
                                 item.SubItems.Add(gamescore.sScore);
-                                item.SubItems.Add(true.ToString());
+                                item.SubItems.Add(gamescore.bNorthSouth.ToString());
                                 item.ImageIndex = this.GetImage(pPlayer.bMan, false);
                                 item.Group = this.lvResults.Groups[0];
                                 Pairs p = new Pairs();
@@ -327,9 +327,7 @@ namespace Bubo
                                 p.sPair2LastName2 = gamescore.sOpponentLastName2;
                                 p.sPair2Name2 = gamescore.sOpponentName2;
 
-                                // Rows added here are always marked north/south, whatever the
-                                // saved value was.
-                                p.bPair1NorthSouth = true;
+                                p.bPair1NorthSouth = gamescore.bNorthSouth;
                                 p.bPair2NorthSouth = !p.bPair1NorthSouth;
 
                                 item.Tag = p;
@@ -432,9 +430,9 @@ namespace Bubo
                                 player.bDisabled = false;
                                 bFound = true;
                                 iFound = iFound + 1;
-                                // At pairs, the scan of one row stops after two roster matches,
-                                // even though four names are checked.
-                                if (iFound == 2)
+                                // At pairs, the scan of one row stops once the four players
+                                // are found.
+                                if (iFound == 4)
                                 {
                                     break;
                                 }
