@@ -24,8 +24,8 @@ namespace Bubo
 		}
 
 		/// <summary>
-		/// The modified-players record is updated only when the dialog returns OK. On cancel,
-		/// cPlayers keeps its old value and nothing is saved.
+		/// The modified-players record is updated only when the dialog returns OK and the players
+		/// are saved. On cancel, cPlayers keeps its old value and nothing is saved.
 		/// </summary>
 		public bool OpenPlayers(Form fForm, ref Sarah.Players cPlayers, Sarah.Circuit cCircuit,
             string sName, string sSuffix,
@@ -51,11 +51,8 @@ namespace Bubo
                 // retrieve the players
                 cPlayers = fPlayersForm.GetPlayers();
 
-                // save the players
-                SavePlayers(ref cPlayers);
-
-                // set success
-                bOK = true;
+                // save the players; success only when they were written
+                bOK = SavePlayers(ref cPlayers);
             }
             fPlayersForm.Dispose();
 
@@ -107,10 +104,10 @@ namespace Bubo
 		}
 
 		/// <summary>
-		/// The file is overwritten in full. If writing fails, the error is only shown, so the
-		/// caller cannot tell that the save did not happen.
+		/// The file is overwritten in full. If writing fails, the error is shown and false is
+		/// returned.
 		/// </summary>
-		public void SavePlayers(ref Sarah.Players cPlayers)
+		public bool SavePlayers(ref Sarah.Players cPlayers)
 		{
 			try
 			{
@@ -130,7 +127,10 @@ namespace Bubo
 			catch (Exception exc)
 			{
 				MessageBox.Show(exc.Message);
+				return false;
 			}
+
+			return true;
 		}
 	}
 }

@@ -182,9 +182,9 @@ namespace Bubo
 			if (lvCircuitRanking.Items.Count > 2)
 				lvCircuitRanking.Items[2].ImageIndex = 8 + 6 + 2;
 
-			// Width -2 sizes each column to its content and header; the last column is skipped so
-			// it stays at zero width.
-			for (int i=0; i < lvCircuitRanking.Columns.Count - 1; i++ )
+			// Width -2 sizes each column to its content and header; the last two columns, average
+			// and total score, are skipped so they stay at zero width.
+			for (int i=0; i < lvCircuitRanking.Columns.Count - 2; i++ )
 				lvCircuitRanking.Columns[i].Width = -2;
 
 			this.Cursor = Cursors.Default;

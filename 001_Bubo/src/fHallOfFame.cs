@@ -168,9 +168,9 @@ namespace Bubo
                         {
                             TreeNode tnNotAssigned = tnNameNode.Nodes.Add(cCircuit.iYear.ToString("0000") + " " + Sarah.Properties.Resources.NotAssigned);
                             tnNotAssigned.SelectedImageIndex = tnNotAssigned.ImageIndex = 17;
-                            // This replaces the year and "not assigned" text set just above, so
-                            // the node shows only the circuit name.
-                            tnNotAssigned.Text = cCircuitData.GetName();
+                            // The node keeps the circuit name aside; its text stays the year and
+                            // "not assigned".
+                            tnNotAssigned.Tag = cCircuitData.GetName();
                         }
                     }
                 }

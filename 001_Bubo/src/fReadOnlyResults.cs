@@ -234,7 +234,7 @@ namespace Bubo
 
 								if (liChead.SubItems[7].Text == liChead.SubItems[3].Text)
 								{
-									lvSub.BackColor = Color.FromArgb(210, 253, 210);
+									liChead.SubItems[7].BackColor = Color.FromArgb(210, 253, 210);
 								}
 							}
 							else
@@ -244,7 +244,7 @@ namespace Bubo
 
 								if (liChead.SubItems[6].Text == liChead.SubItems[3].Text)
 								{
-									lvSub.BackColor = Color.FromArgb(210, 253, 210);
+									liChead.SubItems[6].BackColor = Color.FromArgb(210, 253, 210);
 								}
 							}
 							continue;
