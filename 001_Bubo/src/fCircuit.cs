@@ -492,9 +492,9 @@ namespace Bubo
             cbHeadtoHeadMatches.Enabled = cbAtPairs.Checked;
             cbUseBuchholz.Enabled = cbAtPairs.Checked;
             cbCommonOpponentsScore.Enabled = cbAtPairs.Checked;
-            nudHeadtoHeadMatchesPriority.Enabled = cbAtPairs.Checked;
-            nudUseBuchholzPriority.Enabled = cbAtPairs.Checked;
-            nudCommonOpponentsScorePriority.Enabled = cbAtPairs.Checked;
+            nudHeadtoHeadMatchesPriority.Enabled = cbAtPairs.Checked && cbHeadtoHeadMatches.Checked;
+            nudUseBuchholzPriority.Enabled = cbAtPairs.Checked && cbUseBuchholz.Checked;
+            nudCommonOpponentsScorePriority.Enabled = cbAtPairs.Checked && cbCommonOpponentsScore.Checked;
             
             if (!cbAtPairs.Checked)
             {
@@ -674,6 +674,8 @@ namespace Bubo
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                // An unreadable file must not be overwritten by the empty circuit.
+                bOk.Enabled = false;
             }
 
             // AddGame takes the games used by a multiple-games circuit out of the list, so the
