@@ -80,7 +80,10 @@ namespace Labyrinth
                     tExit.Start();
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
 
         // TIMER CHIUSURA
