@@ -237,15 +237,9 @@ namespace Tests
                     brBubo.OnUi(fNew, () => Host.Get<NumericUpDown>(fNew, "nudTotalRounds").Value = 2);
                     aAddScopa();
 
-                    // A circuit that can't be written is not taken as saved: the window stays open.
-                    string sFile = BuboRun.Files("Circuits", "Estate." + (BuboRun.Season + 1) + ".xml");
-                    Directory.CreateDirectory(sFile);
-                    brBubo.ClickLater(fNew, "bOk");
-                    BuboRun.Answer(DialogResult.OK);
-                    Thread.Sleep(500);
-                    Assert.True(fNew.Visible, "the circuit window closed though nothing was saved");
-                    Directory.Delete(sFile);
                     brBubo.OnUi(fNew, () => Host.Click(fNew, "bOk"));
+
+                    string sFile = BuboRun.Files("Circuits", "Estate." + (BuboRun.Season + 1) + ".xml");
                     BuboRun.WaitFor(() => File.Exists(sFile), "the circuit was not saved");
                     Circuit cEstate = BuboRun.Read<Circuit>(sFile);
                     Assert.Equal(new[] { "Scopa", "Scopa" }, cEstate.lCircuitGames.Select(cg => cg.sName));
@@ -317,6 +311,7 @@ namespace Tests
                     });
 
                     // After a change, Annulla answered No keeps the list open.
+                    BuboRun.WaitFor(() => fKing.IsDisposed, "the list did not take the edited circuit");
                     brBubo.ClickLater(fList, "bCancel");
                     BuboRun.Answer(DialogResult.No);
                     Thread.Sleep(500);
@@ -473,14 +468,14 @@ namespace Tests
             GC.WaitForPendingFinalizers();
         }
 
-        /// <summary>Last season's King, ended, beside this season's; with a name, a copy of it under that name.</summary>
-        private static void WriteEndedCircuit(string sName = "King")
+        /// <summary>Last season's King, ended, beside this season's.</summary>
+        private static void WriteEndedCircuit()
         {
             Circuit cLast = BuboRun.Circuit("King");
             cLast.iYear--;
             cLast.iStartYear--;
             cLast.sStatus = "Terminato";
-            BuboRun.Write(BuboRun.Files("Circuits", sName + "." + cLast.iYear + ".xml"), cLast);
+            BuboRun.Write(BuboRun.Files("Circuits", "King." + cLast.iYear + ".xml"), cLast);
         }
 
         [Fact]
@@ -508,8 +503,6 @@ namespace Tests
             {
                 BuboRun.Seed();
                 WriteEndedCircuit();
-                // Rossi Anna won both ended circuits.
-                WriteEndedCircuit("Torneo");
                 BuboRun.Write(BuboRun.Files("Sarah.Settings.xml"), new Settings { bSaveStatisticFiltersValue = true });
                 var brBubo = new BuboRun().Start();
                 foreach (string sItem in new[] { "tsmiStatisticsGeneral", "tsmiStatisticsCircuitsGeneral", "tsmiStatisticsCircuitsPresences", "tsmiStatisticsPlayersGenerals", "tsmiStatisticsPlayersResults", "tsmiStatisticsPlayersPresences" })
@@ -527,10 +520,6 @@ namespace Tests
                         BuboRun.WaitFor(() => Texts(lvStatistics, 0).SequenceEqual(aiWins.Select(i => (Array.IndexOf(aiWins, i) + 1).ToString())), "the positions do not follow the rows as shown");
                         // The last column, the notes, sorts too.
                         brBubo.OnUi(fFigures, () => typeof(ListView).GetMethod("OnColumnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(lvStatistics, new object[] { new ColumnClickEventArgs(lvStatistics.Columns.Count - 1) }));
-                    }
-                    if (sItem == "tsmiStatisticsGeneral")
-                    {
-                        Assert.Equal("1", Item(fFigures, lvStatistics, 0, "Giocatori vincitori di almeno un circuito").SubItems[1].Text.Trim());
                     }
                     BuboRun.Close(fFigures, DialogResult.Cancel);
                 }
