@@ -775,7 +775,8 @@ namespace Bubo
                     mcCircuit.lCircuitGames.RemoveAt(i);
             }
 
-            // A round whose game was changed in the tree starts again, without the old game's scores.
+            // A round whose game was changed in the tree starts again, without the old game's
+            // scores.
             if (!mcCircuit.bMultipleGames)
             {
                 for (int i = 0; i < mcCircuit.lCircuitGames.Count; i++)

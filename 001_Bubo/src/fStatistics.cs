@@ -105,9 +105,12 @@ namespace Bubo
     private void ShowStatistics()
     {
       mbLoading = true;
-      // The rows are built collapsed, so the expand button starts again from closed.
-      mbExpanded = false;
-      bExpand.Text = Sarah.Properties.Resources.Open;
+      // The rows are built collapsed, so an expanded button starts again from closed.
+      if (mbExpanded)
+      {
+        mbExpanded = false;
+        bExpand.Text = Sarah.Properties.Resources.Open;
+      }
       switch(mstStatisticType)
       {
         case StatisticType.CircuitsGenerals:
