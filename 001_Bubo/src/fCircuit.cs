@@ -332,6 +332,8 @@ namespace Bubo
 
             if (cbMultipleGames.Checked)
             {
+                // As in AddGame, the loading guard is put back as it was.
+                Boolean bLoading = mbLoading;
                 mbLoading = true;
                 
                 nudTotalRounds.Value = mtnCircuitNode.Nodes.Count;
@@ -340,7 +342,7 @@ namespace Bubo
                 if (nudValidRounds.Value > nudTotalRounds.Value)
                     nudValidRounds.Value = nudTotalRounds.Value;
 
-                mbLoading = false;
+                mbLoading = bLoading;
             }
 
             return true;
@@ -473,7 +475,6 @@ namespace Bubo
             mbLoading = true;
             cbMultipleGames.Checked = !cbMultipleGames.Checked;
             RemoveGames();
-            mbLoading = true;
             cbMultipleGames.Checked = !cbMultipleGames.Checked;
             mbLoading = false;
             
