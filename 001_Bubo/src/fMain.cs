@@ -30,7 +30,7 @@ namespace Bubo
         
         private bool mbAllDataUpdated = true;
         private bool mbAutomaticUpdating = false;
-        private string mBubo = Path.GetFileNameWithoutExtension(Application.ExecutablePath) + Path.GetExtension(Application.ExecutablePath).ToLower();
+        private string msBubo = Path.GetFileNameWithoutExtension(Application.ExecutablePath) + Path.GetExtension(Application.ExecutablePath).ToLower();
         private string msSarah = string.Empty;
         private ProtectionManager mcProtection = new ProtectionManager();
 
@@ -269,8 +269,8 @@ namespace Bubo
         /// </summary>
         private bool CheckCircuit()
         {
-            string[] flstFiles = Directory.GetFiles(msCircuitsFilesPath, CircuitData.GetPattern());
-            foreach (string sFile in flstFiles)
+            string[] asFiles = Directory.GetFiles(msCircuitsFilesPath, CircuitData.GetPattern());
+            foreach (string sFile in asFiles)
             {
                 return true;
             }
@@ -305,9 +305,9 @@ namespace Bubo
         /// Returns a border size of 30 pixels scaled by the multiplier; for example 1.5 gives 45.
         /// The result must fit in a 16-bit integer.
         /// </summary>
-        public static int GetBorder(double iMultiplier = 1)
+        public static int GetBorder(double dMultiplier = 1)
         {
-            return Convert.ToInt16(iMultiplier * 30);
+            return Convert.ToInt16(dMultiplier * 30);
         }
 
         private void tsmiSettingsPlayers_Click(object sender, System.EventArgs e)
@@ -692,10 +692,10 @@ namespace Bubo
             try
             {
                 XmlSerializer cXml = new XmlSerializer(typeof(Games));
-                using (TextReader tw = new StreamReader(msGamesFilename))
+                using (TextReader tr = new StreamReader(msGamesFilename))
                 {
-                    mcGames = (Games)cXml.Deserialize(tw);
-                    tw.Close();
+                    mcGames = (Games)cXml.Deserialize(tr);
+                    tr.Close();
                 }
             }
             catch (System.Exception ex)
@@ -864,10 +864,10 @@ namespace Bubo
             try
             {
                 XmlSerializer cXml = new XmlSerializer(typeof(Circuit));
-                using (TextReader tw = new StreamReader(sCircuitFile))
+                using (TextReader tr = new StreamReader(sCircuitFile))
                 {
-                    mcCircuit = (Circuit)cXml.Deserialize(tw);
-                    tw.Close();
+                    mcCircuit = (Circuit)cXml.Deserialize(tr);
+                    tr.Close();
                 }
             }
             catch (System.Exception ex)
@@ -1013,10 +1013,10 @@ namespace Bubo
             try
             {
                 XmlSerializer cXml = new XmlSerializer(typeof(Settings));
-                using (TextReader tw = new StreamReader(msSettingsFilename))
+                using (TextReader tr = new StreamReader(msSettingsFilename))
                 {
-                    mcSettings = (Settings)cXml.Deserialize(tw);
-                    tw.Close();
+                    mcSettings = (Settings)cXml.Deserialize(tr);
+                    tr.Close();
                 }
             }
             catch (System.Exception ex)
@@ -1183,7 +1183,7 @@ namespace Bubo
                 XmlNode xmlDocument = cWSSarah.GetVersion(Environment.UserName, Environment.MachineName, "Bubo", Application.ProductVersion);
                 foreach (XmlNode cNode in xmlDocument.SelectNodes("Bubo/file"))
                 {
-                    if (cNode.InnerText == mBubo)
+                    if (cNode.InnerText == msBubo)
                     {
                         sVersion = cNode.Attributes["version"].Value;
                     }
