@@ -165,7 +165,7 @@ namespace Bubo
             // a re-sort. It is reattached after the scores are merged in.
             this.lvSorter = null;
             this.lvResults.ListViewItemSorter = null;
-            bool bDisabled = false;
+            bool bPresent = false;
             this.lvResults.Items.Clear();
             // Only an admin on an open circuit sees the roster. Otherwise the list holds just the
             // players who have a score in this round.
@@ -174,9 +174,9 @@ namespace Bubo
                 ListViewItem item = null;
                 foreach (Player pPlayer in this.mcPlayers.lPlayers)
                 {
-                    // bDisabled becomes true on the first visible, enabled player; it is what
+                    // bPresent becomes true on the first visible, enabled player; it is what
                     // LoadData returns.
-                    if (!bDisabled && !pPlayer.bHidden && !pPlayer.bDisabled) bDisabled = true; // Almeno un presente
+                    if (!bPresent && !pPlayer.bHidden && !pPlayer.bDisabled) bPresent = true; // Almeno un presente
                     if (!pPlayer.bHidden && (this.cbAllPlayers.Checked || !pPlayer.bDisabled))
                     {
                         // Column layout: 0 score, 1 "LastName Name" (the key every lookup matches
@@ -228,7 +228,7 @@ namespace Bubo
 
             this.lvResults.Sort();
 
-            return bDisabled;
+            return bPresent;
         }
 
         /// <summary>
@@ -261,19 +261,19 @@ namespace Bubo
                     bFound = false;
                     // Rows are matched on the display text "LastName Name", so the spacing must
                     // match the text built in LoadData.
-                    foreach (ListViewItem i in this.lvResults.Items)
+                    foreach (ListViewItem lvi in this.lvResults.Items)
                     {
-                        if (i.SubItems[1].Text == gamescore.sLastName1 + " " + gamescore.sName1)
+                        if (lvi.SubItems[1].Text == gamescore.sLastName1 + " " + gamescore.sName1)
                         {
                             bFound = true;
-                            i.SubItems[0].Text = gamescore.sScore;
-                            i.SubItems[2].Text = gamescore.sSubScore;
-                            i.SubItems[3].Text = gamescore.sScore;
-                            i.SubItems[4].Text = gamescore.bNorthSouth.ToString();
+                            lvi.SubItems[0].Text = gamescore.sScore;
+                            lvi.SubItems[2].Text = gamescore.sSubScore;
+                            lvi.SubItems[3].Text = gamescore.sScore;
+                            lvi.SubItems[4].Text = gamescore.bNorthSouth.ToString();
                             // Keep the gender from the current image (6 or 8 means male) and
                             // switch to the present variant.
-                            i.ImageIndex = this.GetImage(i.ImageIndex == 6 || i.ImageIndex == 8, false); // Presente
-                            i.Group = this.lvResults.Groups[0];
+                            lvi.ImageIndex = this.GetImage(lvi.ImageIndex == 6 || lvi.ImageIndex == 8, false); // Presente
+                            lvi.Group = this.lvResults.Groups[0];
                             Pairs p = new Pairs();
 
                             p.sPair1LastName1 = gamescore.sLastName1;
@@ -289,11 +289,11 @@ namespace Bubo
                             p.bPair1NorthSouth = gamescore.bNorthSouth;
                             p.bPair2NorthSouth = !p.bPair1NorthSouth;
                             
-                            i.Tag = p;
+                            lvi.Tag = p;
                             
                             if (this.mcSettings.bHighlightPlayersSameBranch && this.mhPartners.Contains(gamescore.sLastName1 + " " + gamescore.sName1))
                             {
-                                i.ForeColor = Color.OrangeRed;
+                                lvi.ForeColor = Color.OrangeRed;
                             }
                             break;
                         }
@@ -455,11 +455,11 @@ namespace Bubo
             // OK.
             try
             {
-                XmlSerializer x = new XmlSerializer(typeof(Circuit));
-                using (TextWriter w = new StreamWriter(sFullFilename))
+                XmlSerializer cXml = new XmlSerializer(typeof(Circuit));
+                using (TextWriter tw = new StreamWriter(sFullFilename))
                 {
-                    x.Serialize(w, this.mcCircuit);
-                    w.Close();
+                    cXml.Serialize(tw, this.mcCircuit);
+                    tw.Close();
                 }
             }
             catch (Exception e)
@@ -470,11 +470,11 @@ namespace Bubo
             {
                 try
                 {
-                    XmlSerializer x = new XmlSerializer(typeof(Players));
-                    using (TextWriter w = new StreamWriter(this.msPlayersFilename))
+                    XmlSerializer cXml = new XmlSerializer(typeof(Players));
+                    using (TextWriter tw = new StreamWriter(this.msPlayersFilename))
                     {
-                        x.Serialize(w, this.mcPlayers);
-                        w.Close();
+                        cXml.Serialize(tw, this.mcPlayers);
+                        tw.Close();
                     }
                 }
                 catch (Exception e)
@@ -532,7 +532,7 @@ namespace Bubo
             {
                 Pairs p = (Pairs)item.Tag;
                 
-                Pairs pp = null;
+                Pairs pNew = null;
 
                 // The opponent's current scores are read from the row of the first player of pair
                 // 2, if that row exists.
@@ -554,10 +554,10 @@ namespace Bubo
                     sNewSubScore2 = f.GetSubScore2();
                     bNewNorthSouth = f.GetNorthSouth();
 
-                    pp = f.GetPairs();
+                    pNew = f.GetPairs();
 
                     // Nothing changed, so the rows and the modified flag are left alone.
-                    if (sScore == sNewScore1 && sSubScore == sNewSubScore1 && sScore2 == sNewScore2 && sSubScore2 == sNewSubScore2 && p == pp && bNorthSouth == bNewNorthSouth)
+                    if (sScore == sNewScore1 && sSubScore == sNewSubScore1 && sScore2 == sNewScore2 && sSubScore2 == sNewSubScore2 && p == pNew && bNorthSouth == bNewNorthSouth)
                     {
                         f.Dispose();
                         return;
@@ -566,29 +566,29 @@ namespace Bubo
                     // Take a copy of the old names before clearing. ClearPlayer changes the Pairs
                     // on each row, and p is the selected row's own Pairs, so reading p afterwards
                     // would give blank partners.
-                    Pairs npp = new Pairs();
-                    npp.sPair1LastName1 = p.sPair1LastName1;
-                    npp.sPair1Name1 = p.sPair1Name1;
-                    npp.sPair1LastName2 = p.sPair1LastName2;
-                    npp.sPair1Name2 = p.sPair1Name2;
-                    npp.sPair2LastName1 = p.sPair2LastName1;
-                    npp.sPair2Name1 = p.sPair2Name1;
-                    npp.sPair2LastName2 = p.sPair2LastName2;
-                    npp.sPair2Name2 = p.sPair2Name2;
+                    Pairs pOld = new Pairs();
+                    pOld.sPair1LastName1 = p.sPair1LastName1;
+                    pOld.sPair1Name1 = p.sPair1Name1;
+                    pOld.sPair1LastName2 = p.sPair1LastName2;
+                    pOld.sPair1Name2 = p.sPair1Name2;
+                    pOld.sPair2LastName1 = p.sPair2LastName1;
+                    pOld.sPair2Name1 = p.sPair2Name1;
+                    pOld.sPair2LastName2 = p.sPair2LastName2;
+                    pOld.sPair2Name2 = p.sPair2Name2;
 
                     // Clear all four old participants first, so a player dropped from the match
                     // does not keep a stale score. Then apply the new four.
-                    this.ClearPlayer(this.SearchPlayer(npp.Pair1Player1(false)));
-                    this.ClearPlayer(this.SearchPlayer(npp.Pair1Player2(false)));
-                    this.ClearPlayer(this.SearchPlayer(npp.Pair2Player1(false)));
-                    this.ClearPlayer(this.SearchPlayer(npp.Pair2Player2(false)));
+                    this.ClearPlayer(this.SearchPlayer(pOld.Pair1Player1(false)));
+                    this.ClearPlayer(this.SearchPlayer(pOld.Pair1Player2(false)));
+                    this.ClearPlayer(this.SearchPlayer(pOld.Pair2Player1(false)));
+                    this.ClearPlayer(this.SearchPlayer(pOld.Pair2Player2(false)));
 
                     // Both members of a pair get the same score. The opposing pair gets the
                     // opposite north/south.
-                    this.SetPlayer(this.SearchPlayer(pp.Pair1Player1(false)), sNewScore1, sNewSubScore1, PlayerType.Pair1Player1, pp, bNewNorthSouth);
-                    this.SetPlayer(this.SearchPlayer(pp.Pair1Player2(false)), sNewScore1, sNewSubScore1, PlayerType.Pair1Player2, pp, bNewNorthSouth);
-                    this.SetPlayer(this.SearchPlayer(pp.Pair2Player1(false)), sNewScore2, sNewSubScore2, PlayerType.Pair2Player1, pp, !bNewNorthSouth);
-                    this.SetPlayer(this.SearchPlayer(pp.Pair2Player2(false)), sNewScore2, sNewSubScore2, PlayerType.Pair2Player2, pp, !bNewNorthSouth);
+                    this.SetPlayer(this.SearchPlayer(pNew.Pair1Player1(false)), sNewScore1, sNewSubScore1, PlayerType.Pair1Player1, pNew, bNewNorthSouth);
+                    this.SetPlayer(this.SearchPlayer(pNew.Pair1Player2(false)), sNewScore1, sNewSubScore1, PlayerType.Pair1Player2, pNew, bNewNorthSouth);
+                    this.SetPlayer(this.SearchPlayer(pNew.Pair2Player1(false)), sNewScore2, sNewSubScore2, PlayerType.Pair2Player1, pNew, !bNewNorthSouth);
+                    this.SetPlayer(this.SearchPlayer(pNew.Pair2Player2(false)), sNewScore2, sNewSubScore2, PlayerType.Pair2Player2, pNew, !bNewNorthSouth);
 
                     this.mbModified = true;
 
@@ -665,10 +665,10 @@ namespace Bubo
         }
         /// <summary>
         /// Writes a match result onto one participant's row, seen from that player's side. The
-        /// switch rotates nps so that the row's own player is always Pair1 player 1, its partner is
-        /// Pair1 player 2, and the opponents are Pair2, in the matching order.
+        /// switch rotates pPairs so that the row's own player is always Pair1 player 1, its partner
+        /// is Pair1 player 2, and the opponents are Pair2, in the matching order.
         /// </summary>
-        private void SetPlayer(int iIndex, string sScore, string sSubScore, PlayerType ptType, Pairs nps, bool bNorthSouth)
+        private void SetPlayer(int iIndex, string sScore, string sSubScore, PlayerType ptType, Pairs pPairs, bool bNorthSouth)
         {
             if (iIndex == -1) return;
             // With neither a score nor a sub-score the row stays as ClearPlayer left it, in
@@ -686,54 +686,54 @@ namespace Bubo
             {
                 case PlayerType.Pair1Player1:
                     {
-                        p.sPair1LastName1 = nps.sPair1LastName1;
-                        p.sPair1Name1 = nps.sPair1Name1;
-                        p.sPair1LastName2 = nps.sPair1LastName2;
-                        p.sPair1Name2 = nps.sPair1Name2;
+                        p.sPair1LastName1 = pPairs.sPair1LastName1;
+                        p.sPair1Name1 = pPairs.sPair1Name1;
+                        p.sPair1LastName2 = pPairs.sPair1LastName2;
+                        p.sPair1Name2 = pPairs.sPair1Name2;
 
-                        p.sPair2LastName1 = nps.sPair2LastName1;
-                        p.sPair2Name1 = nps.sPair2Name1;
-                        p.sPair2LastName2 = nps.sPair2LastName2;
-                        p.sPair2Name2 = nps.sPair2Name2;
+                        p.sPair2LastName1 = pPairs.sPair2LastName1;
+                        p.sPair2Name1 = pPairs.sPair2Name1;
+                        p.sPair2LastName2 = pPairs.sPair2LastName2;
+                        p.sPair2Name2 = pPairs.sPair2Name2;
                         break;
                     }
                 case PlayerType.Pair1Player2:
                     { 
-                        p.sPair1LastName1 = nps.sPair1LastName2;
-                        p.sPair1Name1 = nps.sPair1Name2;
-                        p.sPair1LastName2 = nps.sPair1LastName1;
-                        p.sPair1Name2 = nps.sPair1Name1;
+                        p.sPair1LastName1 = pPairs.sPair1LastName2;
+                        p.sPair1Name1 = pPairs.sPair1Name2;
+                        p.sPair1LastName2 = pPairs.sPair1LastName1;
+                        p.sPair1Name2 = pPairs.sPair1Name1;
                         
-                        p.sPair2LastName1 = nps.sPair2LastName2;
-                        p.sPair2Name1 = nps.sPair2Name2;
-                        p.sPair2LastName2 = nps.sPair2LastName1;
-                        p.sPair2Name2 = nps.sPair2Name1;
+                        p.sPair2LastName1 = pPairs.sPair2LastName2;
+                        p.sPair2Name1 = pPairs.sPair2Name2;
+                        p.sPair2LastName2 = pPairs.sPair2LastName1;
+                        p.sPair2Name2 = pPairs.sPair2Name1;
                         break; 
                     }
                 case PlayerType.Pair2Player1:
                     { 
-                        p.sPair1LastName1 = nps.sPair2LastName1;
-                        p.sPair1Name1 = nps.sPair2Name1;
-                        p.sPair1LastName2 = nps.sPair2LastName2;
-                        p.sPair1Name2 = nps.sPair2Name2;
+                        p.sPair1LastName1 = pPairs.sPair2LastName1;
+                        p.sPair1Name1 = pPairs.sPair2Name1;
+                        p.sPair1LastName2 = pPairs.sPair2LastName2;
+                        p.sPair1Name2 = pPairs.sPair2Name2;
 
-                        p.sPair2LastName1 = nps.sPair1LastName1;
-                        p.sPair2Name1 = nps.sPair1Name1;
-                        p.sPair2LastName2 = nps.sPair1LastName2;
-                        p.sPair2Name2 = nps.sPair1Name2;
+                        p.sPair2LastName1 = pPairs.sPair1LastName1;
+                        p.sPair2Name1 = pPairs.sPair1Name1;
+                        p.sPair2LastName2 = pPairs.sPair1LastName2;
+                        p.sPair2Name2 = pPairs.sPair1Name2;
                         break; 
                     }
                 case PlayerType.Pair2Player2:
                     { 
-                        p.sPair1LastName1 = nps.sPair2LastName2;
-                        p.sPair1Name1 = nps.sPair2Name2;
-                        p.sPair1LastName2 = nps.sPair2LastName1;
-                        p.sPair1Name2 = nps.sPair2Name1;
+                        p.sPair1LastName1 = pPairs.sPair2LastName2;
+                        p.sPair1Name1 = pPairs.sPair2Name2;
+                        p.sPair1LastName2 = pPairs.sPair2LastName1;
+                        p.sPair1Name2 = pPairs.sPair2Name1;
 
-                        p.sPair2LastName1 = nps.sPair1LastName2;
-                        p.sPair2Name1 = nps.sPair1Name2;
-                        p.sPair2LastName2 = nps.sPair1LastName1;
-                        p.sPair2Name2 = nps.sPair1Name1;
+                        p.sPair2LastName1 = pPairs.sPair1LastName2;
+                        p.sPair2Name1 = pPairs.sPair1Name2;
+                        p.sPair2LastName2 = pPairs.sPair1LastName1;
+                        p.sPair2Name2 = pPairs.sPair1Name1;
                         break;
                     }
             }
