@@ -488,7 +488,7 @@ namespace Bubo
       miLastColumn = miFirstColumn;
 
       int i = 0;
-      int iYear = 0;
+      int iPresences = 0;
       int iMax = 0;
       int iMin = 10000;
       ListViewItem lvi = null;
@@ -536,19 +536,19 @@ namespace Bubo
         for (i = miMaxYear; i >= miMinYear; i--)
         {
           //Ottengo presenze per anno
-          iYear = ccsData.GetPresences(i);
-          if (iYear == 0)
+          iPresences = ccsData.GetPresences(i);
+          if (iPresences == 0)
             lvsi = lvi.SubItems.Add(string.Empty);
           else
           {
-            if (iYear > iMax)
-              iMax = iYear;
-            if (iYear < iMin)
-              iMin = iYear;
+            if (iPresences > iMax)
+              iMax = iPresences;
+            if (iPresences < iMin)
+              iMin = iPresences;
 
             // Presences are at least 1 here, so "##" never prints an empty text. This matters
             // because an empty text is what marks a year with no presences.
-            lvsi = lvi.SubItems.Add(string.Format("{0,4:##}", iYear));
+            lvsi = lvi.SubItems.Add(string.Format("{0,4:##}", iPresences));
           }
         }
 
@@ -558,13 +558,13 @@ namespace Bubo
           lvsi = lvi.SubItems[i];
           if (!string.IsNullOrEmpty(lvsi.Text))
           {
-            iYear = Convert.ToInt16(lvsi.Text);
-            if (iYear == iMax)
+            iPresences = Convert.ToInt16(lvsi.Text);
+            if (iPresences == iMax)
             {
               lvsi.BackColor = Color.FromArgb(210, 253, 210);
               lvsi.ForeColor = Color.Navy;
             }
-            else if (iYear == iMin)
+            else if (iPresences == iMin)
             {
               lvsi.BackColor = Color.FromArgb(253, 210, 210);
               lvsi.ForeColor = Color.Navy;
@@ -754,7 +754,7 @@ namespace Bubo
         {
           if (cpsData.Circuit(cbFilter.Text) == null)
             continue;
-          cplData = (CircuitPlayerCircuitStatistics)(cpsData.Circuit(cbFilter.Text));
+          cplData = cpsData.Circuit(cbFilter.Text);
           // In the per-circuit view a row appears only when its pair or single nature matches the
           // circuit's format.
           if (cplData.iMatches == 0 || bPairs != cpsData.bPair || (nudPresences.Value > 0 && cplData.iPresences < nudPresences.Value))
@@ -961,7 +961,7 @@ namespace Bubo
         CircuitPlayerStatistics cpsData = (CircuitPlayerStatistics)(hDictionary.Value);
         if (cpsData.Circuit(cbFilter.Text) != null)
         {
-          cplData = (CircuitPlayerCircuitStatistics)(cpsData.Circuit(cbFilter.Text));
+          cplData = cpsData.Circuit(cbFilter.Text);
 
           if (cplData.iMatches != 0 && ccsData.bAtPairs == cpsData.bPair)
           {
@@ -1052,7 +1052,7 @@ namespace Bubo
       miLastColumn = miFirstColumn;
 
       int i = 0;
-      int iYear = 0;
+      int iPresences = 0;
       int iMax = 0;
       int iMin = 10000;
       CircuitPlayerCircuitStatistics cplData = null;
@@ -1103,19 +1103,19 @@ namespace Bubo
 
           for (i = 0; i < cbFilter.Items.Count; i++)
           {
-            cplData = (CircuitPlayerCircuitStatistics)cpsData.Circuit(cbFilter.Items[i].ToString());
+            cplData = cpsData.Circuit(cbFilter.Items[i].ToString());
 
             // An empty cell means the player never played that circuit.
             if (cplData == null || cplData.iMatches == 0)
               lvsi = lvi.SubItems.Add(string.Empty);
             else
             {
-              iYear = cplData.iPresences;
-              if (iYear > iMax)
-                iMax = iYear;
-              if (iYear < iMin)
-                iMin = iYear;
-              lvsi = lvi.SubItems.Add(string.Format("{0,4:##}", iYear));
+              iPresences = cplData.iPresences;
+              if (iPresences > iMax)
+                iMax = iPresences;
+              if (iPresences < iMin)
+                iMin = iPresences;
+              lvsi = lvi.SubItems.Add(string.Format("{0,4:##}", iPresences));
             }
           }
 
@@ -1126,15 +1126,15 @@ namespace Bubo
             lvsi = lvi.SubItems[i + 2];
             if (!string.IsNullOrEmpty(lvsi.Text))
             {
-              iYear = Convert.ToInt16(lvsi.Text);
+              iPresences = Convert.ToInt16(lvsi.Text);
               // When the highest and lowest values are equal, every cell gets the highest-value
               // colour, because that branch is tested first.
-              if (iYear == iMax)
+              if (iPresences == iMax)
               {
                 lvsi.BackColor = Color.FromArgb(210, 253, 210);
                 lvsi.ForeColor = Color.Navy;
               }
-              else if (iYear == iMin)
+              else if (iPresences == iMin)
               {
                 lvsi.BackColor = Color.FromArgb(253, 210, 210);
                 lvsi.ForeColor = Color.Navy;
