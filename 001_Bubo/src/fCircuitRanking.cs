@@ -54,9 +54,9 @@ namespace Bubo
 
 			milImages = ilImages;
 
-			ColumnHeader clmChead = null;
+			ColumnHeader chColumn = null;
 
-			ListViewItem	liChead;
+			ListViewItem	lvi;
 
 			lvCircuitRanking.Columns[0].TextAlign = HorizontalAlignment.Center;
 
@@ -79,108 +79,108 @@ namespace Bubo
 			foreach (CircuitRankingPlayer circuitRankingPlayer in lcircuitRankingPlayer)
 			{
 			    // Formatted with two digits, so position 7 shows as 07.
-			    liChead = lvCircuitRanking.Items.Add(circuitRankingPlayer.iRanking.ToString("00"));
+			    lvi = lvCircuitRanking.Items.Add(circuitRankingPlayer.iRanking.ToString("00"));
 				// Without this, the per-cell colours set below would be ignored and the row style
 				// would win.
-				liChead.UseItemStyleForSubItems = false;
-				liChead.SubItems[0].ForeColor = Color.Red;
+				lvi.UseItemStyleForSubItems = false;
+				lvi.SubItems[0].ForeColor = Color.Red;
 				if (mcCircuit.bAtPairs)
 				{
-					liChead.SubItems.Add(circuitRankingPlayer.sPlayer1);
-					liChead.SubItems.Add(circuitRankingPlayer.sPlayer2);
+					lvi.SubItems.Add(circuitRankingPlayer.sPlayer1);
+					lvi.SubItems.Add(circuitRankingPlayer.sPlayer2);
 					// For pairs, the two player strings are the lookup key; for singles, last name
 					// and name.
 					lCircuitScore = calculateRanking.GetScores(circuitRankingPlayer.sPlayer1, circuitRankingPlayer.sPlayer2);
 				}
 				else
 				{
-					liChead.SubItems.Add(circuitRankingPlayer.sLastName1);
-					liChead.SubItems.Add(circuitRankingPlayer.sName1);
+					lvi.SubItems.Add(circuitRankingPlayer.sLastName1);
+					lvi.SubItems.Add(circuitRankingPlayer.sName1);
 					lCircuitScore = calculateRanking.GetScores(circuitRankingPlayer.sLastName1, circuitRankingPlayer.sName1);
 				}
 
 				if (mcCircuit.bAtPairs && circuitRankingPlayer.bMixed)
-					liChead.ImageIndex = 18+6+5;
+					lvi.ImageIndex = 29;
 				else
-					liChead.ImageIndex = circuitRankingPlayer.bMale ? 6 : 7;
+					lvi.ImageIndex = circuitRankingPlayer.bMale ? 6 : 7;
 
 				for (int i=0; i < lCircuitScore.Count; i++)
 				{
 					if (bFirstTime)
 					{
-						clmChead = new ColumnHeader();
+						chColumn = new ColumnHeader();
 						// With multiple games, the header takes the game name by index, so
 						// lCircuitGames must have at least as many entries as there are scores.
 						if (mcCircuit.bMultipleGames)
-							clmChead.Text = (i + 1).ToString() + "° " + mcCircuit.lCircuitGames[i].sName;
+							chColumn.Text = (i + 1).ToString() + "° " + mcCircuit.lCircuitGames[i].sName;
 						else
-							clmChead.Text = (i + 1).ToString() + "° " + Properties.Resources.Round;
-						clmChead.TextAlign = HorizontalAlignment.Center;
-						lvCircuitRanking.Columns.Add(clmChead);
+							chColumn.Text = (i + 1).ToString() + "° " + Properties.Resources.Round;
+						chColumn.TextAlign = HorizontalAlignment.Center;
+						lvCircuitRanking.Columns.Add(chColumn);
 					}
 
 					// A round not played leaves an empty cell rather than a zero, so the columns
 					// stay aligned.
 					if (lCircuitScore[i].iPlayed == 1)
-						liChead.SubItems.Add(String.Format("{0,3:###.##;0;0}", lCircuitScore[i].dScore));
+						lvi.SubItems.Add(String.Format("{0,3:###.##;0;0}", lCircuitScore[i].dScore));
 					else
-						liChead.SubItems.Add(String.Empty);
+						lvi.SubItems.Add(String.Empty);
 				}
 
 				if (bFirstTime)
 				{
-					clmChead = new ColumnHeader();
-					clmChead.Text = Properties.Resources.Score;
-					clmChead.TextAlign = HorizontalAlignment.Center;
-					lvCircuitRanking.Columns.Add(clmChead);
+					chColumn = new ColumnHeader();
+					chColumn.Text = Properties.Resources.Score;
+					chColumn.TextAlign = HorizontalAlignment.Center;
+					lvCircuitRanking.Columns.Add(chColumn);
 
 					if (mcCircuit.bAlsoSubScores)
 					{
-						clmChead = new ColumnHeader();
-						clmChead.Text = Properties.Resources.ScoreDetail;
-						clmChead.TextAlign = HorizontalAlignment.Center;
-						lvCircuitRanking.Columns.Add(clmChead);
+						chColumn = new ColumnHeader();
+						chColumn.Text = Properties.Resources.ScoreDetail;
+						chColumn.TextAlign = HorizontalAlignment.Center;
+						lvCircuitRanking.Columns.Add(chColumn);
 					}
 
-					clmChead = new ColumnHeader();
-					clmChead.Text = Sarah.Properties.Resources.Notes;
-					clmChead.Width = 200;
-					lvCircuitRanking.Columns.Add(clmChead);
+					chColumn = new ColumnHeader();
+					chColumn.Text = Sarah.Properties.Resources.Notes;
+					chColumn.Width = 200;
+					lvCircuitRanking.Columns.Add(chColumn);
 
-					clmChead = new ColumnHeader();
-					clmChead.Text = Sarah.Properties.Resources.Average;
-					clmChead.TextAlign = HorizontalAlignment.Center;
+					chColumn = new ColumnHeader();
+					chColumn.Text = Sarah.Properties.Resources.Average;
+					chColumn.TextAlign = HorizontalAlignment.Center;
 					// Average and total score are always filled in but start hidden with zero
 					// width.
-					clmChead.Width = 0;
-					lvCircuitRanking.Columns.Add(clmChead);
+					chColumn.Width = 0;
+					lvCircuitRanking.Columns.Add(chColumn);
 
-					clmChead = new ColumnHeader();
-					clmChead.Text = Sarah.Properties.Resources.TotalScore;
-					clmChead.TextAlign = HorizontalAlignment.Center;
-					clmChead.Width = 0;
-					lvCircuitRanking.Columns.Add(clmChead);
+					chColumn = new ColumnHeader();
+					chColumn.Text = Sarah.Properties.Resources.TotalScore;
+					chColumn.TextAlign = HorizontalAlignment.Center;
+					chColumn.Width = 0;
+					lvCircuitRanking.Columns.Add(chColumn);
 
 					bFirstTime = false;
 				}
 
-				liChead.SubItems.Add(String.Format("{0,3:####.##;0;0}", circuitRankingPlayer.dScore)).ForeColor = Color.Navy;
+				lvi.SubItems.Add(String.Format("{0,3:####.##;0;0}", circuitRankingPlayer.dScore)).ForeColor = Color.Navy;
 				if (mcCircuit.bAlsoSubScores)
 				{
-					liChead.SubItems.Add(String.Format("{0,3:+####.##;-####.##;0}", circuitRankingPlayer.dSubScore));
+					lvi.SubItems.Add(String.Format("{0,3:+####.##;-####.##;0}", circuitRankingPlayer.dSubScore));
 				}
-				liChead.SubItems.Add(circuitRankingPlayer.sNotes);
-				liChead.SubItems.Add(String.Format("{0,3:####.##;0;0}", circuitRankingPlayer.dAverage));
-				liChead.SubItems.Add(String.Format("{0,3:####.##;0;0}", circuitRankingPlayer.dTotalScore));
+				lvi.SubItems.Add(circuitRankingPlayer.sNotes);
+				lvi.SubItems.Add(String.Format("{0,3:####.##;0;0}", circuitRankingPlayer.dAverage));
+				lvi.SubItems.Add(String.Format("{0,3:####.##;0;0}", circuitRankingPlayer.dTotalScore));
 			}
 
 			// The first three rows get the podium icons, overriding the gender icon set above.
 			if (lvCircuitRanking.Items.Count > 0)
-				lvCircuitRanking.Items[0].ImageIndex = 8 + 6;
+				lvCircuitRanking.Items[0].ImageIndex = 14;
 			if (lvCircuitRanking.Items.Count > 1)
-				lvCircuitRanking.Items[1].ImageIndex = 8 + 6 + 1;
+				lvCircuitRanking.Items[1].ImageIndex = 15;
 			if (lvCircuitRanking.Items.Count > 2)
-				lvCircuitRanking.Items[2].ImageIndex = 8 + 6 + 2;
+				lvCircuitRanking.Items[2].ImageIndex = 16;
 
 			// Width -2 sizes each column to its content and header; the last two columns, average
 			// and total score, are skipped so they stay at zero width.
@@ -195,8 +195,8 @@ namespace Bubo
         /// </summary>
         private void lv_ColumnWidthChanging(object sender, ColumnWidthChangingEventArgs e)
         {
-            var commonControl = (ListView)sender;
-            if (e.ColumnIndex == commonControl.Columns.Count - 1)
+            ListView lv = (ListView)sender;
+            if (e.ColumnIndex == lv.Columns.Count - 1)
             {
                 e.Cancel = true;
                 e.NewWidth = 0;

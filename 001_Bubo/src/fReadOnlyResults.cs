@@ -158,12 +158,12 @@ namespace Bubo
 				if (bMale2)
 					return 6;
 				else
-					return 18+6+5;
+					return 29;
 			}
 			else
 			{
 				if (bMale2)
-					return 18+6+5;
+					return 29;
 				else
 					return 7;
 			}
@@ -174,7 +174,7 @@ namespace Bubo
 			if (!bCurrentRound)
 				return;
 
-			ListViewItem liChead = null;
+			ListViewItem lvi = null;
 			ListViewItem.ListViewSubItem	lvSub = null;
 
 			Sarah.Pairs cPairs = new Sarah.Pairs();
@@ -218,33 +218,33 @@ namespace Bubo
 						// In head-to-head mode, if the opponent pair already has a row (in either
 						// order), this score fills that row's opponent columns instead of adding a
 						// new row.
-						liChead = this.SearchPair(cPairs.Pair2Player1(), cPairs.Pair2Player2());
+						lvi = this.SearchPair(cPairs.Pair2Player1(), cPairs.Pair2Player2());
 
-						if (liChead == null)
-							liChead = SearchPair(cPairs.Pair2Player2(), cPairs.Pair2Player1());
+						if (lvi == null)
+							lvi = SearchPair(cPairs.Pair2Player2(), cPairs.Pair2Player1());
 
-						if (liChead != null)
+						if (lvi != null)
 						{
 							if (mcCircuit.bAlsoSubScores)
 							{
 								// colonna punteggio della coppia 2 contro la coppia 1 situata in SubItem[7]
-								liChead.SubItems[7].Text = cCircuitGameScore.sScore;
+								lvi.SubItems[7].Text = cCircuitGameScore.sScore;
 								// colonna punteggio della coppia 2 contro la coppia 1 (Punti) situata in SubItem[8]
-								liChead.SubItems[8].Text = cCircuitGameScore.sSubScore;
+								lvi.SubItems[8].Text = cCircuitGameScore.sSubScore;
 
-								if (liChead.SubItems[7].Text == liChead.SubItems[3].Text)
+								if (lvi.SubItems[7].Text == lvi.SubItems[3].Text)
 								{
-									liChead.SubItems[7].BackColor = Color.FromArgb(210, 253, 210);
+									lvi.SubItems[7].BackColor = Color.FromArgb(210, 253, 210);
 								}
 							}
 							else
 							{
 								// colonna punteggio della coppia 2 contro la coppia 1 situata in SubItem[6]
-								liChead.SubItems[6].Text = cCircuitGameScore.sScore;
+								lvi.SubItems[6].Text = cCircuitGameScore.sScore;
 
-								if (liChead.SubItems[6].Text == liChead.SubItems[3].Text)
+								if (lvi.SubItems[6].Text == lvi.SubItems[3].Text)
 								{
-									liChead.SubItems[6].BackColor = Color.FromArgb(210, 253, 210);
+									lvi.SubItems[6].BackColor = Color.FromArgb(210, 253, 210);
 								}
 							}
 							continue;
@@ -252,38 +252,38 @@ namespace Bubo
 					}
 
 					// Position starts as "0"; SetPosition rewrites it after sorting.
-					liChead = lvReadOnlyResults.Items.Add("0");
-					liChead.UseItemStyleForSubItems = false;
-					liChead.SubItems.Add(cPairs.Pair1Player1());
-					liChead.SubItems.Add(cPairs.Pair1Player2());
-					lvSub = liChead.SubItems.Add(cCircuitGameScore.sScore);
+					lvi = lvReadOnlyResults.Items.Add("0");
+					lvi.UseItemStyleForSubItems = false;
+					lvi.SubItems.Add(cPairs.Pair1Player1());
+					lvi.SubItems.Add(cPairs.Pair1Player2());
+					lvSub = lvi.SubItems.Add(cCircuitGameScore.sScore);
 					if (mcCircuit.bAlsoSubScores)
-						liChead.SubItems.Add(cCircuitGameScore.sSubScore);
+						lvi.SubItems.Add(cCircuitGameScore.sSubScore);
 					if (mcCircuit.bHeadtoHeadMatches)
 					{
 						// The pair's own score is shaded green and the opponent's score red, with
 						// the opponent's score starting at "0" until its own entry fills it in.
 						lvSub.BackColor = Color.FromArgb(210, 253, 210);
 						lvSub.ForeColor = Color.Navy;
-						liChead.SubItems.Add(cPairs.Pair2Player1());
-						liChead.SubItems.Add(cPairs.Pair2Player2());
-						lvSub = liChead.SubItems.Add("0");
+						lvi.SubItems.Add(cPairs.Pair2Player1());
+						lvi.SubItems.Add(cPairs.Pair2Player2());
+						lvSub = lvi.SubItems.Add("0");
 						lvSub.BackColor = Color.FromArgb(253, 210, 210);
 						lvSub.ForeColor = Color.Navy;
 						if (mcCircuit.bAlsoSubScores)
-							liChead.SubItems.Add("0");
+							lvi.SubItems.Add("0");
 					}
 				}
 				else
 				{
-					liChead = lvReadOnlyResults.Items.Add("0");
-					liChead.SubItems.Add(cPlayer1.sLastName);
-					liChead.SubItems.Add(cPlayer1.sName);
-					liChead.SubItems.Add(cCircuitGameScore.sScore);
+					lvi = lvReadOnlyResults.Items.Add("0");
+					lvi.SubItems.Add(cPlayer1.sLastName);
+					lvi.SubItems.Add(cPlayer1.sName);
+					lvi.SubItems.Add(cCircuitGameScore.sScore);
 					if (mcCircuit.bAlsoSubScores)
-						liChead.SubItems.Add(cCircuitGameScore.sSubScore);
+						lvi.SubItems.Add(cCircuitGameScore.sSubScore);
 				}
-				liChead.ImageIndex = GetImage(cPlayer1.bMan, bIsMan);
+				lvi.ImageIndex = GetImage(cPlayer1.bMan, bIsMan);
 			}
 		}
 
@@ -331,23 +331,23 @@ namespace Bubo
 		/// </summary>
 		private void SetPosition()
 		{
-			ListViewItem liChead = null;
+			ListViewItem lvi = null;
 
 			for (int i = 0; i < lvReadOnlyResults.Items.Count; i++)
 			{
-				liChead = lvReadOnlyResults.Items[i];
+				lvi = lvReadOnlyResults.Items[i];
 				// Positions are numbered from 1, padded to four characters.
-				liChead.SubItems[0].Text = String.Format("{0,4:##}", i + 1);
+				lvi.SubItems[0].Text = String.Format("{0,4:##}", i + 1);
 				switch (i)
 				{
 					case 0:
-						liChead.ImageIndex = 14;
+						lvi.ImageIndex = 14;
 						break;
 					case 1:
-						liChead.ImageIndex = 15;
+						lvi.ImageIndex = 15;
 						break;
 					case 2:
-						liChead.ImageIndex = 16;
+						lvi.ImageIndex = 16;
 						break;
 				}
 			}
@@ -366,24 +366,24 @@ namespace Bubo
 			sName = sName.ToUpper();
 
 			int iIndex = -1;
-			ListViewItem liChead = null;
+			ListViewItem lvi = null;
 
             for (int i = 0; (i < lvReadOnlyResults.Items.Count) && (iIndex == -1); i++)
 			{
-				liChead = lvReadOnlyResults.Items[i];
+				lvi = lvReadOnlyResults.Items[i];
 				if (string.IsNullOrEmpty(sLastName))
 				{
-                    if ((!string.IsNullOrEmpty(sName)) && (liChead.SubItems[2].Text.ToUpper().Contains(sName)))
+                    if ((!string.IsNullOrEmpty(sName)) && (lvi.SubItems[2].Text.ToUpper().Contains(sName)))
                         iIndex = i;
                 }
                 else
                     if (string.IsNullOrEmpty(sName))
                 {
-					if (liChead.SubItems[1].Text.ToUpper().Contains(sLastName))
+					if (lvi.SubItems[1].Text.ToUpper().Contains(sLastName))
                         iIndex = i;
                 }
                 else
-                    if ((liChead.SubItems[1].Text.ToUpper().Contains(sLastName)) && (liChead.SubItems[2].Text.ToUpper().Contains(sName)))
+                    if ((lvi.SubItems[1].Text.ToUpper().Contains(sLastName)) && (lvi.SubItems[2].Text.ToUpper().Contains(sName)))
                     iIndex = i;
             }
 
