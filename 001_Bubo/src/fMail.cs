@@ -20,9 +20,9 @@ namespace Bubo
         private Circuit mcCircuit; // Circuit
         private MailManager mcMail; // Mail manager
         private string msTelegramUrl = System.Configuration.ConfigurationManager.AppSettings["TelegramUrl"] ?? "https://api.telegram.org/bot{0}/sendMessage?chat_id={1}&text={2}";
-        private string msTelgramApiToken = "YOUR_TELEGRAM_BOT_TOKEN";
-        private string msTelegramChanel = "@example_channel";
-        private bool mLock; // To check the Lock input of font and font size
+        private string msTelegramApiToken = "YOUR_TELEGRAM_BOT_TOKEN";
+        private string msTelegramChannel = "@example_channel";
+        private bool mbLock; // To check the Lock input of font and font size
         private ArrayList malAttachment = new ArrayList(); // Mail attachments list
         private string msName = string.Empty;
         private string msMailTo = string.Empty;
@@ -360,10 +360,10 @@ namespace Bubo
             // Assigning the combo box text fires their change events. Without the lock,
             // SetSelectionFont would reapply the checkbox styles to the selection just because the
             // caret moved.
-            mLock = true; // Lock the events
+            mbLock = true; // Lock the events
             cbFont.Text = rtbMessage.SelectionFont.Name;
             cbFontSize.Text = rtbMessage.SelectionFont.Size.ToString();
-            mLock = false;
+            mbLock = false;
         }
 
         /// <summary>
@@ -371,22 +371,22 @@ namespace Bubo
         /// </summary>
         private void SetSelectionFont()
         {
-            // This skips font changes caused by code, set while mLock is true, and applies only
+            // This skips font changes caused by code, set while mbLock is true, and applies only
             // those the user makes.
-            if (mLock) return; // If lock the event is not fired
-            FontStyle FontStyle = FontStyle.Regular;
+            if (mbLock) return; // If lock the event is not fired
+            FontStyle fsStyle = FontStyle.Regular;
 
             if (cbBold.Checked)
             {
-                FontStyle |= FontStyle.Bold;
+                fsStyle |= FontStyle.Bold;
             }
             if (cbItalic.Checked)
             {
-                FontStyle |= FontStyle.Italic;
+                fsStyle |= FontStyle.Italic;
             }
             if (cbUnderline.Checked)
             {
-                FontStyle |= FontStyle.Underline;
+                fsStyle |= FontStyle.Underline;
             }
 
             // An invalid name or size makes the Font constructor throw. The exception is
@@ -394,7 +394,7 @@ namespace Bubo
             try
             {
                 // Set the font to selected text
-                rtbMessage.SelectionFont = new Font(cbFont.Text, Convert.ToSingle(cbFontSize.Text), FontStyle);
+                rtbMessage.SelectionFont = new Font(cbFont.Text, Convert.ToSingle(cbFontSize.Text), fsStyle);
             }
             catch (Exception)
             {
@@ -409,7 +409,7 @@ namespace Bubo
         {
             // The lock stops the initial font and size assignments below from reformatting the
             // message text.
-            mLock = true; // Lock the events
+            mbLock = true; // Lock the events
             InstalledFontCollection fColl = new InstalledFontCollection();
             FontFamily[] fFamilies = fColl.Families;
             // Set into the combo box.
@@ -420,7 +420,7 @@ namespace Bubo
             // Intial values of font
             cbFont.Text = "Courier New";
             cbFontSize.Text = "8";
-            mLock = false;
+            mbLock = false;
         }
 
         private void cbBold_CheckedChanged(object sender, EventArgs e)
@@ -464,7 +464,7 @@ namespace Bubo
             }
 
             // The message text is escaped because it travels in the query string of a GET request.
-            string sUrl = string.Format(msTelegramUrl, msTelgramApiToken, msTelegramChanel, Uri.EscapeDataString(rtbMessage.Text));
+            string sUrl = string.Format(msTelegramUrl, msTelegramApiToken, msTelegramChannel, Uri.EscapeDataString(rtbMessage.Text));
 
             System.Net.ServicePointManager.Expect100Continue = true;
             // ServicePointManager settings are process-wide, so this affects every later request
