@@ -60,16 +60,16 @@ namespace Bubo
             int iYear = 10000;
             int iEndYear = 0;
             int iStartYear = 10000;
-            int iEndStartYear = 0; ;
+            int iEndStartYear = 0;
             string sFormerName = string.Empty;
             TreeNode tnNameNode = null;
             int iImage = 28;
 
-            string[] FilePaths = Directory.GetFiles(msFilesPath, CircuitData.GetPattern());
+            string[] asFilePaths = Directory.GetFiles(msFilesPath, CircuitData.GetPattern());
 
-            for (int i = 0; i < FilePaths.Length; i++)
+            for (int i = 0; i < asFilePaths.Length; i++)
             {
-                CircuitData cCircuitData = new CircuitData(FilePaths[i]);
+                CircuitData cCircuitData = new CircuitData(asFilePaths[i]);
 
                 // The file is read here only to filter out circuits LoadCircuit rejects, and it is
                 // read again after sorting, so each accepted file is deserialized twice.
