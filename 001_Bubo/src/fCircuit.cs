@@ -619,9 +619,6 @@ namespace Bubo
             if (iYear > 0)
                 return new DateTime(iYear, 1, 1, 0, 0, 0);
 
-            String sFile = String.Empty;
-            String sCircuitName = String.Empty;
-
             int iCircuitYear = 0;
 
             int iMaxYear = 0;
@@ -637,7 +634,7 @@ namespace Bubo
             }
             
             if (iMaxYear > 0)
-                return new DateTime(iMaxYear += 1, 1, 1, 0, 0, 0);
+                return new DateTime(iMaxYear + 1, 1, 1, 0, 0, 0);
             
             if (DateTime.Now.Month >= 9)
                 return new DateTime(DateTime.Now.Year + 1, 1, 1, 0, 0, 0);
@@ -820,8 +817,8 @@ namespace Bubo
 
         private Boolean ExistGameInTree(String sName)
         {
-            foreach (Object cTreeNode in mtnCircuitNode.Nodes)
-                if (((TreeNode)cTreeNode).Text == sName) return true;
+            foreach (TreeNode tnNode in mtnCircuitNode.Nodes)
+                if (tnNode.Text == sName) return true;
 
             return false;
         }
