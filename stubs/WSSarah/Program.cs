@@ -101,9 +101,8 @@ namespace Stubs
                 default:
                     throw new InvalidOperationException("Unknown method: " + xeCall.LocalName);
             }
-            string sMethod = xeCall.LocalName;
             Reply(hlcContext.Response, 200, "text/xml; charset=utf-8",
-                Envelope(string.Format("<tns:{0}Response xmlns:tns=\"{1}\"><tns:{0}Result>{2}</tns:{0}Result></tns:{0}Response>", sMethod, Tempuri, sResult)));
+                Envelope(string.Format("<tns:{0}Response xmlns:tns=\"{1}\"><tns:{0}Result>{2}</tns:{0}Result></tns:{0}Response>", xeCall.LocalName, Tempuri, sResult)));
         }
 
         private static string Envelope(string sBody)
