@@ -247,12 +247,12 @@ namespace Bubo
 
             tvCircuit.ExpandAll();
 
-            // Only in single-game mode does an empty name take the game's name, cut to 18
-            // characters to match the name box's MaxLength.
+            // Only in single-game mode does an empty name take the game's name, cut to the name
+            // box's MaxLength.
             if (String.IsNullOrEmpty(tbName.Text) && !cbMultipleGames.Checked)
             {
-                if (lviGame.SubItems[0].Text.Length > 18)
-                    tbName.Text = lviGame.SubItems[0].Text.Substring(0, 18);
+                if (lviGame.SubItems[0].Text.Length > tbName.MaxLength)
+                    tbName.Text = lviGame.SubItems[0].Text.Substring(0, tbName.MaxLength);
                 else
                     tbName.Text = lviGame.SubItems[0].Text;
             }
