@@ -144,28 +144,28 @@ namespace Bubo
             mbModified = false;
         }
 
-        private void SetText(ListViewItem lv, string sStatus, int iStartYear)
+        private void SetText(ListViewItem lvItem, string sStatus, int iStartYear)
         {
-            CircuitData cData = (CircuitData)lv.Tag;
+            CircuitData cData = (CircuitData)lvItem.Tag;
             if (lvCircuits.View == View.Details)
             {
                 // When the detailed name is the group header itself, only the status is shown;
                 // otherwise the header is removed from the detailed name so the group's own name
                 // is not shown twice.
-                if (lv.Group.Header != cData.GetDetailedName())
+                if (lvItem.Group.Header != cData.GetDetailedName())
                 {
                     // Details view writes into the second column only, so the item must have been
                     // created with one extra subitem.
-                    lv.SubItems[1].Text = cData.GetDetailedName().Replace(lv.Group.Header, string.Empty).Trim() + " - " + sStatus;
+                    lvItem.SubItems[1].Text = cData.GetDetailedName().Replace(lvItem.Group.Header, string.Empty).Trim() + " - " + sStatus;
                 } else {
-                    lv.SubItems[1].Text = sStatus;
+                    lvItem.SubItems[1].Text = sStatus;
                 }
             } else {
-                if (lv.Group.Header != cData.GetDetailedName())
+                if (lvItem.Group.Header != cData.GetDetailedName())
                 {
-                    lv.SubItems[0].Text = cData.GetSeason(iStartYear) + " " + cData.GetDetailedName().Replace(lv.Group.Header, string.Empty).Trim() + " - " + sStatus;
+                    lvItem.SubItems[0].Text = cData.GetSeason(iStartYear) + " " + cData.GetDetailedName().Replace(lvItem.Group.Header, string.Empty).Trim() + " - " + sStatus;
                 } else {
-                    lv.SubItems[0].Text = cData.GetSeason(iStartYear) + " - " + sStatus;
+                    lvItem.SubItems[0].Text = cData.GetSeason(iStartYear) + " - " + sStatus;
                 }
             }
         }
