@@ -435,7 +435,8 @@ namespace Tests
                     var brBubo = new BuboRun().Start();
                     brBubo.ClickLater("tsddbMail");
                     var fMessage = BuboRun.Dialog<Bubo.fMail>();
-                    Assert.Contains("1) Rossi Anna P. 22", Host.Get<RichTextBox>(fMessage, "rtbMessage").Text);
+                    RichTextBox rtbMessage = Host.Get<RichTextBox>(fMessage, "rtbMessage");
+                    Assert.Contains("1) Rossi Anna P. 22", (string)fMessage.Invoke((Func<string>)(() => rtbMessage.Text)));
 
                     brBubo.ClickLater(fMessage, "bTelegram");
                     BuboRun.Answer(DialogResult.Yes);
