@@ -536,7 +536,7 @@ namespace Tests
         }
 
         [Fact]
-        public void B11_PlayerRenamesReachTheCircuitFiles()
+        public void B11_PlayerRenamesReachTheCircuitFilesAndPlayersWithScoresStay()
         {
             Host.InProgram("Bubo.exe", () =>
             {
@@ -550,10 +550,19 @@ namespace Tests
                     {
                         Host.Get<TextBox>(fRegister, "tbLastName").Text = "Rossini";
                         Host.Click(fRegister, "bEdit");
-                        Host.Click(fRegister, "bOk");
                     });
+                    // Her scores, still under her old name in the file, keep her from being deleted.
+                    brBubo.ClickLater(fRegister, "bDelete");
+                    Assert.Contains("Rossini Anna ha dei risultati", BuboRun.Answer(DialogResult.OK));
+                    // A player with no scores is deleted.
+                    Item(fRegister, Host.Get<ListView>(fRegister, "lvPlayers"), 0, "Esposito");
+                    brBubo.ClickLater(fRegister, "bDelete");
+                    BuboRun.Answer(DialogResult.Yes);
+                    brBubo.ClickLater(fRegister, "bOk");
                     BuboRun.WaitFor(() => BuboRun.Circuit("King").lCircuitGames[0].lCircuitGameScore[0].sLastName1 == "Rossini", "the circuit file was not renamed");
-                    Assert.Contains(BuboRun.Read<Players>(BuboRun.Files("Sarah.Players.xml")).lPlayers, p => p.sLastName == "Rossini" && p.sName == "Anna");
+                    List<Player> lPlayers = BuboRun.Read<Players>(BuboRun.Files("Sarah.Players.xml")).lPlayers;
+                    Assert.Contains(lPlayers, p => p.sLastName == "Rossini" && p.sName == "Anna");
+                    Assert.DoesNotContain(lPlayers, p => p.sLastName == "Esposito");
                     brBubo.Quit();
                 }
             });

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
@@ -33,15 +34,24 @@ namespace Sarah
                 return;
             }
             Rename(cCircuit);
+            ReadCircuits(msCircuitsPath, Rename);
+        }
+
+        /// <summary>
+        /// Reads every circuit file of the folder and hands it to fnCircuit; the files for which
+        /// it answers true are saved again.
+        /// </summary>
+        public static void ReadCircuits(string sPath, Func<Circuit, bool> fnCircuit)
+        {
             XmlSerializer xsSerializer = new XmlSerializer(typeof(Circuit));
-            foreach (string sFilename in Directory.GetFiles(msCircuitsPath, CircuitData.GetPattern()))
+            foreach (string sFilename in Directory.GetFiles(sPath, CircuitData.GetPattern()))
             {
                 Circuit cFileCircuit;
                 using (TextReader trReader = new StreamReader(sFilename))
                 {
                     cFileCircuit = (Circuit)xsSerializer.Deserialize(trReader);
                 }
-                if (Rename(cFileCircuit))
+                if (fnCircuit(cFileCircuit))
                 {
                     using (TextWriter twWriter = new StreamWriter(sFilename))
                     {
@@ -51,7 +61,7 @@ namespace Sarah
             }
         }
 
-        private bool Rename(Circuit cCircuit)
+        internal bool Rename(Circuit cCircuit)
         {
             bool bChanged = false;
             foreach (CircuitGame cGame in cCircuit.lCircuitGames)

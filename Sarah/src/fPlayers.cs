@@ -8,7 +8,7 @@ namespace Sarah
     /// <summary>
     /// The players register. It works on a copy: Ok puts it back into the caller's players, so
     /// every holder of them sees the edits, Annulla leaves them as they were. Each rename is
-    /// recorded for the circuits.
+    /// recorded for the circuits. A player whom a circuit's scores name is not deleted.
     /// </summary>
     public class fPlayers : Form
     {
@@ -17,6 +17,7 @@ namespace Sarah
         private readonly Players mcPlayers;
         private readonly Players mcCallerPlayers;
         private readonly ModifiedPlayers mcModifiedPlayers;
+        private readonly string msPath;
 
         private ListView lvPlayers;
         private ColumnHeader chLastName;
@@ -43,6 +44,7 @@ namespace Sarah
             mcCallerPlayers = cPlayers;
             mcPlayers = Dialogs.Clone(cPlayers);
             mcModifiedPlayers = cModifiedPlayers;
+            msPath = sPath;
             LoadPlayers(null);
         }
 
@@ -138,11 +140,39 @@ namespace Sarah
             {
                 return;
             }
+            if (HasScores(pPlayer))
+            {
+                MessageBox.Show("Il giocatore " + pPlayer.sLastName + " " + pPlayer.sName + " ha dei risultati nei circuiti e non può essere cancellato.", Properties.Resources.MsgWarning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             if (MessageBox.Show("Cancellare il giocatore " + pPlayer.sLastName + " " + pPlayer.sName + "?", Properties.Resources.MsgWarning, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
                 mcPlayers.lPlayers.Remove(pPlayer);
                 LoadPlayers(null);
             }
+        }
+
+        /// <summary>
+        /// Whether a score row of the folder's circuits names the player, as first or second
+        /// player or as opponent, once the renames made here are carried into it.
+        /// </summary>
+        private bool HasScores(Player pPlayer)
+        {
+            bool bScores = false;
+            ModifiedPlayers.ReadCircuits(msPath, cCircuit =>
+            {
+                mcModifiedPlayers.Rename(cCircuit);
+                foreach (CircuitGame cGame in cCircuit.lCircuitGames)
+                {
+                    bScores |= cGame.lCircuitGameScore.Exists(cScore =>
+                        (cScore.sLastName1 == pPlayer.sLastName && cScore.sName1 == pPlayer.sName) ||
+                        (cScore.sLastName2 == pPlayer.sLastName && cScore.sName2 == pPlayer.sName) ||
+                        (cScore.sOpponentLastName1 == pPlayer.sLastName && cScore.sOpponentName1 == pPlayer.sName) ||
+                        (cScore.sOpponentLastName2 == pPlayer.sLastName && cScore.sOpponentName2 == pPlayer.sName));
+                }
+                return false;
+            });
+            return bScores;
         }
 
         private void bOk_Click(object sender, EventArgs e)
