@@ -41,7 +41,7 @@ namespace Sarah
         /// Reads every circuit file of the folder and hands it to fnCircuit; the files for which
         /// it answers true are saved again.
         /// </summary>
-        public static void ReadCircuits(string sPath, Func<Circuit, bool> fnCircuit)
+        internal static void ReadCircuits(string sPath, Func<Circuit, bool> fnCircuit)
         {
             XmlSerializer xsSerializer = new XmlSerializer(typeof(Circuit));
             foreach (string sFilename in Directory.GetFiles(sPath, CircuitData.GetPattern()))
